@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Collections;
+
+using PathologicalGames;
+
+public class ReallySimpleParticleSpawner : MonoBehaviour
+{
+	public string poolName;
+	public ParticleSystem prefab;
+	public float spawnInterval = 1;
+
+	// Use this for initialization
+	void Start ()
+	{	
+		StartCoroutine(ParticleSpawner());
+	}
+	
+	IEnumerator ParticleSpawner ()
+	{
+		while(true){
+			// The pool is looked up by name on every spawn, so it must exist each time this runs.
+			PoolManager.Pools[poolName].Spawn(prefab, transform.position, transform.rotation);
+			yield return new WaitForSeconds(spawnInterval);
+		}
+	}
+}

@@ -1,0 +1,463 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class SingleMgr : MonoBehaviour {
+    AudioMgr m_AudioMgr;
+
+    /// <summary>
+    /// HideInInspector only hides these fields from the Inspector. Unity still serializes them, so
+    /// a value saved in a scene or prefab replaces the field initializer when the component loads.
+    /// </summary>
+    [HideInInspector]
+    public PoolMgr m_PoorMgr;
+    [HideInInspector]
+    public float Chop_One_T;
+    float Chop_Two_T;
+    [HideInInspector]
+    public int currentLevel_ID;
+    [HideInInspector]
+    public bool todoOther;
+    [HideInInspector]
+    public int Inarow;
+    [HideInInspector]
+    public int addGold;
+    [HideInInspector]
+    public int curPlayerGold;
+    [HideInInspector]
+    public float startTime = 4f;
+    Transform pot;
+    Transform m_Resluts;
+    [HideInInspector]
+    public Transform qipao;
+    Transform background;
+    [HideInInspector]
+    public List<Level> level_Dic = new List<Level>();
+    [HideInInspector]
+    public bool isPause;
+    [HideInInspector]
+    public int goldWinResualt;
+    int grid_Num;
+    /// <summary>
+    /// These three values are kept as separate fields with no shared container, so each one must be
+    /// read and written by name.
+    /// </summary>
+    int value_10023, value_10024, value_10025;
+    int curAllMenu;
+    int currentLevel;
+    int level_gold_win, level_gold_fail;
+    int level_int_win, level_int_fail;
+    int now_food_Two;
+    int now_food_One;
+    bool now_One, now_Two;
+    int combo_One, combo_Two;
+    float width_Items = 80;
+
+    /// <summary>
+    /// The start points and origins begin at zero. Anything that reads them before they are
+    /// assigned gets the world or parent origin.
+    /// </summary>
+    Vector3 start_point_One = new Vector3(0, 0, 0);
+    bool isPush_One = true;
+    Vector3 start_point_Two = new Vector3(0, 0, 0);
+    float speed_One_move = 80f;
+    float speed_Two_move = 80f;
+
+    bool isMatchOver;
+    bool fight;
+    bool pressA, pressS, pressD, pressW;
+    bool isPressWRelease;
+    bool isOneReachLimit;
+    bool isTwoReachLimit;
+    bool isGetTipChance;
+    bool isresults;
+    bool winOne;
+    bool showResults;
+    bool jiaquOne, jiaquTwo;
+    bool isOneThrow, isTwoThrow;
+    bool isCreateThrowOne, isCreateThrowTwo;
+    bool isActiveThrow_One, isActiveThrow_Two;
+    bool isThrowFood_One, isThrowFood_Two;
+    bool isResetThrow_One, isResetThrow_Two;
+    bool isGetSpMiss_One, isGetSpMiss_Two;
+    int SpMissValue_One, SpMissValue_Two;
+    bool isResetOne;
+    bool OneBeatk, TwoBeatk;
+    bool AI_Push;
+    bool isSetParent;
+    bool isFoodMove;
+    bool isGetMoveFood;
+    bool getMove;
+    bool fight_init;
+    bool isPlayPart;
+    bool fight_push;
+    bool isGetDis;
+    bool isCookingOne;
+    bool isCookingTwo;
+    bool isCookingSp;
+    /// <summary>
+    /// Serving and first-serving start out true. A fresh component therefore begins in the serving
+    /// phase without anyone having to set it.
+    /// </summary>
+    bool isServing = true;
+    bool isFirstServing = true;
+    bool missTip;
+    /// <summary>
+    /// The chopstick-moving, countdown and level-change flags all start out true. Code that treats
+    /// them as one-shot triggers must clear them itself. The initializers do not run again when the
+    /// component is re-enabled.
+    /// </summary>
+    bool isLevelChange = true;
+    bool isChopOneMoving = true;
+    bool isChopTwoMoving = true;
+    bool isCountDown_Three = true;
+    bool isCountDown_Two = true;
+    bool isCountDown_One = true;
+    bool isCountDown_Zero = true;
+    bool isAPressed, isDPressed, isWPressed;
+    bool isAPressedUp, isDPressedUp;
+    bool isHit;
+    bool isGetHit;
+    bool EatSpOne;
+    bool EatSpTwo;
+    [HideInInspector]
+    public bool EatChopOne;
+    bool EatChopTwo;
+    float eatOneTime;
+    float oneEular;
+    float eatTwoTime;
+    float twoEular;
+    bool isTwoEmpty;
+    bool isPlaySpark = true;
+    bool isOneBeBack;
+    bool isTwoBeBack;
+    bool isMyEatsp;
+    bool isRivalEatsp;
+    bool isChange;
+    bool isEmpty;
+
+
+
+
+    float One_angleMove;
+    float Two_angleMove;
+
+    float ChopOne_Loosen_Time;
+    bool isLoosenOneChop;
+    float ChopTwo_Loosen_Time;
+    bool isLoosenTwoChop;
+    float foodOneCookTime;
+    float foodTwoCookTime;
+    float foodOneCookTimer;
+    float foodTwoCookTimer;
+    float foodOneCookBadTime;
+    float foodTwoCookBadTime;
+    float foodSpCookTime;
+    float foodSpCookTimer;
+    float foodSpCookBadTime;
+    float foodSpCookBadTimer;
+    float emptyPauseTimer;
+    float foodSp_Alpha = 1;
+    float servingFoodTimerEnd = 0.5f;
+    float servingFoodTimer;
+    /// <summary>
+    /// Only the first name in each of these declarations has an initializer. levelResultOneTimer
+    /// and levelResultTwoTimer start at 1, but levelResultOneTime and levelResultTwoTime start at
+    /// 0.
+    /// </summary>
+    float levelResultOneTimer = 1, levelResultOneTime;
+    float levelResultTwoTimer = 1, levelResultTwoTime;
+    float twoEmptyTimer;
+    float twoEmptyTime = 1f;
+    /// <summary>
+    /// selectTimer starts at 2 and selectTime starts at 0.
+    /// </summary>
+    float selectTimer = 2, selectTime;
+    Vector3 throwTarget_One = new Vector3(0, 0, 0);
+    Vector3 throwTarget_Two = new Vector3(0, 0, 0);
+    float alpha_StopOne = 1f;
+    float alpha_StopTwo = 1f;
+    float Pot_Width;
+
+    /// <summary>
+    /// These dictionaries use Transforms as keys, which compare by object identity. If a Transform
+    /// is destroyed while still a key, its entry stays until it is removed explicitly.
+    /// </summary>
+    Dictionary<Transform, Food> foodAlive_Dic = new Dictionary<Transform, Food>();
+    Dictionary<Transform, Food> foodRecyle_Dic = new Dictionary<Transform, Food>();
+    List<Transform> m_foodItem = new List<Transform>();
+    List<Transform> m_MissItem = new List<Transform>();
+    List<Transform> m_PotAllGrid = new List<Transform>();
+    Dictionary<Transform, Food> currentFood = new Dictionary<Transform, Food>();
+    /// <summary>
+    /// This list of ints is separate from the currentFood dictionary above, so the two can fall out
+    /// of step unless they are updated together.
+    /// </summary>
+    List<int> currentFood_Num = new List<int>();
+    Dictionary<Transform, PlayerThree> fight_Dic = new Dictionary<Transform, PlayerThree>();
+
+    ServingMgr servingMgr;
+    FoodOneCookMgr foodOneCookMgr;
+    FoodTwoCookMgr foodTwoCookMgr;
+    FoodSpCookMgr foodSpCookMgr;
+
+    List<Title> title_Dic = new List<Title>();
+    List<bool> isSpFoodAppear = new List<bool>();
+    List<Chopsticks> chops = new List<Chopsticks>();
+    List<int> unlockTitle = new List<int>();
+    List<int> unlockAI = new List<int>();
+
+    List<int> menuFood = new List<int>();
+
+    List<RuntimeAnimatorController> diveAnimation = new List<RuntimeAnimatorController>();
+
+    Transform foodSp;
+    Vector3 One_origin = new Vector3(0, 0, 0);
+    Vector3 Two_origin = new Vector3(0, 0, 0);
+    int foodSp_Num;
+    int advantageGrid;
+    List<int> startMenu = new List<int>();
+    List<int> startMenu_EatCount = new List<int>();
+    Transform ChopsticksOne;
+    Transform ChopsticksTwo;
+    Transform iTems_One;
+    Transform iTems_Two;
+    UICtrl uictrl;
+    Transform m_UI;
+    Transform m_singleStartWindow;
+    Transform match;
+    Transform singleStartBackground;
+    Transform myDegree, rivalDegree;
+    Text singleStartTheme_Txt;
+    Text singleStartMenu_Txt;
+    Image singleStartRival_Img;
+    Text singleStartRivalName_Txt;
+    Text singleStartRival_Txt;
+    Image redAvatar;
+    Text redName;
+    Image blueAvatar;
+    Text blueName;
+    ParticleSystem lvMy;
+    ParticleSystem heiMy;
+    ParticleSystem lvRival;
+    ParticleSystem heiRival;
+    ParticleSystem kinpika;
+
+    List<Sprite> combo_Spr = new List<Sprite>();
+    
+    /// <summary>
+    /// The public sprite lists have no initializer. Unity serialization normally supplies an empty
+    /// list, but a component created only through code would leave them null.
+    /// </summary>
+    [HideInInspector]
+    public List<Sprite> number_Spr;
+    [HideInInspector]
+    public List<Sprite> numberBig_Spr;
+    Transform comboOne;
+    Transform comboTwo;
+    Transform pause;
+    Dictionary<int, int> eatCount_Dic = new Dictionary<int, int>();
+
+    Transform chopOne_One;
+    Transform chopOne_Two;
+    Transform chopTwo_One;
+    Transform chopTwo_Two;
+    GameObject fuDong;
+    GameObject fuDong2;
+    GameObject foodInPot;
+    Transform particle_NowOne;
+    Transform particle_NowTwo;
+    Transform spEffect;
+    Transform moveFoodClo;
+    Transform fire;
+    Transform fuzhuxian;
+    Transform gold;
+    [HideInInspector]
+    public Transform countdown;
+    Transform victory;
+    Transform goldNumber0, goldNumber1, goldNumber2, goldNumber3, goldNumber4;
+    Transform victoryNumber0, victoryNumber1, victoryNumber2;
+
+    Animator goldAnima;
+    Animator aniOne, aniTwo;
+
+    Transform bowen1;
+    Transform bowen2;
+
+    GameObject unlockWindow;
+    GameObject moveFood;
+    
+    Image UnlockWin_Img;
+    Text UnlockWin_Txt;
+    Transform parent_Unlock;
+
+    Transform stopOne;
+    Transform stopTwo;
+    Transform wasd;
+    Button btnA, btnD, btnW, btnS;
+
+    /// <summary>
+    /// Each chopstick's two halves target mirror positions, with x at -50 and +50 and the same y of
+    /// 5.
+    /// </summary>
+    Vector3 chopOne_One_targetVec = new Vector3(-50, 5, 0);
+    Vector3 chopOne_Two_targetVec = new Vector3(50, 5, 0);
+    Vector3 chopTwo_One_targetVec = new Vector3(-50, 5, 0);
+    Vector3 chopTwo_Two_targetVec = new Vector3(50, 5, 0);
+
+    List<int> curUnlockFood = new List<int>();
+    /// <summary>
+    /// These per-food timer and alpha lists are indexed in parallel with each other and with the
+    /// matching food lists. Adding to one or removing from one means changing the others at the
+    /// same index.
+    /// </summary>
+    List<float> foodOneCookBadTimer = new List<float>();
+    List<float> foodTwoCookBadTimer = new List<float>();
+    List<float> foodOne_Alpha = new List<float>();
+    List<float> foodTwo_Alpha = new List<float>();
+    List<int> ranNum = new List<int>();
+    List<Transform> foodOne = new List<Transform>();
+    List<int> foodOne_Num = new List<int>();
+    List<Transform> foodTwo = new List<Transform>();
+    List<int> foodTwo_Num = new List<int>();
+    Dictionary<Transform,Food> curCookFood = new Dictionary<Transform,Food>();
+    List<int> foodSelect = new List<int>();
+
+    List<Transform> prefer_Food = new List<Transform>();
+
+    Transform cur_food;
+
+    Vector3 vec;
+    Vector3 cur_vec;
+
+    int missValue;
+    int missBaseValue;
+    bool isGetMissValue;
+    bool isGetTargetPos;
+    bool isAIPushRelease;
+    int missGridNum;
+    /// <summary>
+    /// The AI push speed is a small per-step increment. Changing it scales how fast the AI's push
+    /// progresses.
+    /// </summary>
+    float AI_push_Speed = 0.01f;
+
+    Fighter fightMgr;
+    Transform fight_Trans;
+    List<int> missGrid_Num = new List<int>();
+
+    Vector3 fight_pos_Two = new Vector3(0, 0, 0);
+    Vector3 fight_pos_One = new Vector3(0, 0, 0);
+
+    int spValue;
+    float AI_Degree;
+    float player_Degree;
+    float Fight_move;
+    float Fight_Time;
+    float chopsticks_Fight_Time;
+
+    int fillingValue;
+    int curServingCount;
+    int ranDis;
+    Transform myPercent, rivalPercent ;
+    Text myPercent_Txt, rivalPercent_Txt;
+
+    Transform myName, rivalName;
+    Text myName_Txt, rivalName_Txt;
+
+    [HideInInspector]
+    public Slider myDegreeBar;
+    [HideInInspector]
+    public Slider rivalDegreeBar;
+
+    int moveFood_Num;
+    int targetGrid_Num;
+    List<int> ranMoveGrid = new List<int>();
+    List<int> targetGrid_List = new List<int>();
+    Transform moveFood_Trans;
+    Food moveFood_Food;
+    int hitChance;
+    int beatValue;
+
+    OneBack oneBack;
+    TwoBack twoBack;
+
+    GoldAddTweenCtrl goldAddtweenCtrl;
+    SpMgr spMgr;
+
+    Transform throwFoodOne;
+    Transform throwFoodTwo;
+    float throwOneTimer;
+    float throwTwoTimer;
+
+    ResetOne resetOne;
+    ResetTwo resetTwo;
+    float resetOneTimer;
+    float resetTwoTimer;
+
+    int gold_Score1, gold_Score10, gold_Score100, gold_Score1000, gold_Score10000;
+    int victory_Score1, victory_Score10, victory_Score100;
+    bool isLevelCtrl;
+
+    /// <summary>
+    /// These default positions are the reset points for the gold and victory number displays.
+    /// </summary>
+    Vector3 defaultPos = new Vector3(110, 0, 0);
+    Vector3 victoryDefaultPos = new Vector3(-65, 0, 0);
+
+    /// <summary>
+    /// backTimer starts at 0.05f while backTime starts at 0. The same pattern applies to the havoc,
+    /// vomit and change pairs, whose timer and time fields both start at 0.
+    /// </summary>
+    float backTimer = 0.05f;
+    float backTime;
+    float havocTimer;
+    float havocTime;
+    float vomitTimer;
+    float vomitTime;
+    float changeTimer;
+    float changeTime;
+
+    Transform servingTime;
+    Text servingTime_Txt;
+
+    Transform LevelResultTransOne;
+    Transform LevelResultTransTwo;
+
+    Sprite chibao_Spr;
+    
+	LevelResultOne levelResultOne;
+	LevelResultTwo levelResultTwo;
+    Sprite chiwan_Spr;
+    Sprite point;
+
+    Sprite dese;
+    Sprite deyi;
+    Sprite kaixin;
+    Sprite kuqi;
+    Sprite shengqi;
+    Sprite tu;
+    Sprite mengbi;
+    Sprite deseMy;
+    Sprite deyiMy;
+    Sprite kaixinMy;
+    Sprite kuqiMy;
+    Sprite shengqiMy;
+    Sprite tuMy;
+    Sprite mengbiMy;
+    Sprite kong;
+
+    bool isPlayOneHot = true;
+    bool isPlayTwoHot = true;
+
+    LayerMask m_UISpecialMask;
+
+    [HideInInspector]
+    public bool isStartFight = false;
+
+    Dictionary<int, int> eatCountSort_Dic = new Dictionary<int, int>();
+    /// <summary>
+    /// emptyPauseTime defaults to 1, while emptyPauseTimer starts at 0.
+    /// </summary>
+    float emptyPauseTime = 1;
+}
