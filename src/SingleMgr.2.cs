@@ -634,21 +634,21 @@ public partial class SingleMgr : MonoBehaviour
                 {
                     foodSpCookTimer += Time.deltaTime;
                     foodSp.gameObject.layer = 0;
-                    Transform food = foodSp.Find("Food(Clone)");
+                    Transform eat = foodSp.Find("Food(Clone)");
                     if (title_Dic[0].ID == 101)
                     {
-                        food.Find("Panel").gameObject.SetActive(true);
-                        food.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.65f, 0.44f, 0.8f);
+                        eat.Find("Panel").gameObject.SetActive(true);
+                        eat.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.65f, 0.44f, 0.8f);
                     }
                     else if (title_Dic[0].ID == 100)
                     {
-                        food.Find("Panel").gameObject.SetActive(true);
-                        food.Find("Panel").GetComponent<Image>().color = new Color(0.94f, 0.27f, 0.02f, 0.8f);
+                        eat.Find("Panel").gameObject.SetActive(true);
+                        eat.Find("Panel").GetComponent<Image>().color = new Color(0.94f, 0.27f, 0.02f, 0.8f);
                     }
                     else if (title_Dic[0].ID == 102)
                     {
-                        food.Find("Panel").gameObject.SetActive(true);
-                        food.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.18f, 0.08f, 0.8f);
+                        eat.Find("Panel").gameObject.SetActive(true);
+                        eat.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.18f, 0.08f, 0.8f);
                     }
                 }
                 else
@@ -2222,6 +2222,248 @@ public partial class SingleMgr : MonoBehaviour
             {
                 cur_food = currentFood.ElementAt(0).Key;
             }
+        }
+    }
+
+    /// <summary>
+    /// The round reset, after LayOutCtrl's InitAI: it clears the last round, picks the level (and
+    /// with it the theme and the rival) from the difficulty, builds the pot grid and the menu and
+    /// shows the Match panel. The Match clip's MatchOver event then starts the rival roll.
+    /// </summary>
+    public void InitAI()
+    {
+        SingleDespawnAll();
+        servingMgr = ServingMgr.close;
+        foodOneCookMgr = FoodOneCookMgr.cookOver;
+        foodTwoCookMgr = FoodTwoCookMgr.cookOver;
+        foodSpCookMgr = FoodSpCookMgr.cookOver;
+        levelResultOne = LevelResultOne.noResult;
+        levelResultTwo = LevelResultTwo.noResult;
+        oneBack = OneBack.normal;
+        twoBack = TwoBack.normal;
+        resetOne = ResetOne.resetOver;
+        resetTwo = ResetTwo.resetOver;
+
+        startTime = 4;
+        pause.gameObject.SetActive(true);
+        m_Resluts.gameObject.SetActive(false);
+        iTems_One.transform.GetComponent<Image>().enabled = false;
+        iTems_Two.transform.GetComponent<Image>().enabled = false;
+
+        bowen1.gameObject.SetActive(false);
+        bowen2.gameObject.SetActive(false);
+
+        particle_NowOne.gameObject.SetActive(false);
+        particle_NowTwo.gameObject.SetActive(false);
+        lvRival.gameObject.SetActive(false);
+        heiRival.gameObject.SetActive(false);
+        lvMy.gameObject.SetActive(false);
+        heiMy.gameObject.SetActive(false);
+        kinpika.gameObject.SetActive(false);
+        curUnlockFood.Clear();
+        comboOne.gameObject.SetActive(false);
+        comboTwo.gameObject.SetActive(false);
+
+        Chop_One_T = 0f;
+        Chop_Two_T = 0f;
+
+        todoOther = false;
+        fight = false;
+        isLoosenOneChop = false;
+        isLoosenTwoChop = false;
+        isFoodMove = false;
+        isGetMoveFood = false;
+        selectTime = 0;
+        isSetParent = false;
+        getMove = false;
+        isGetHit = false;
+        isHit = false;
+
+        isChopOneMoving = true;
+        isChopTwoMoving = true;
+        isPlayOneHot = true;
+        isPlayTwoHot = true;
+
+        isPlaySpark = true;
+
+        isPush_One = true;
+        AI_Push = false;
+
+        EatSpOne = false;
+        isRivalEatsp = false; isActiveThrow_One = false;
+        isResetThrow_One = false;
+        isOneThrow = false;
+        throwOneTimer = 0;
+
+        isActiveThrow_Two = false;
+        isResetThrow_Two = false;
+        EatSpTwo = false;
+        isTwoThrow = false;
+        throwTwoTimer = 0;
+        isThrowFood_Two = false;
+        isCreateThrowTwo = false;
+        isMyEatsp = false;
+        isGetSpMiss_Two = false;
+        throwFoodTwo = null;
+
+        SpMissValue_One = 0;
+        SpMissValue_Two = 0;
+
+        combo_One = 0;
+        combo_Two = 0;
+
+        // The two degrees, the round's gold and the menu belong to one match; Inarow is taken
+        // back from GlobalData, which the results screen (or a keep-streak video) has set.
+        player_Degree = 0;
+        AI_Degree = 0;
+        level_gold_win = 0;
+        level_gold_fail = 0;
+        addGold = 0;
+        curPlayerGold = GlobalData.Instance.PlayerGold;
+        Inarow = GlobalData.Instance.curInarow;
+        currentLevel = 0;
+
+        targetGrid_List.Clear();
+
+        foodSelect.Clear();
+
+        foodSp = null;
+
+        currentFood.Clear();
+        currentFood_Num.Clear();
+        foodOneCookBadTimer.Clear();
+        foodTwoCookBadTimer.Clear();
+        foodOne_Alpha.Clear();
+        foodTwo_Alpha.Clear();
+        startMenu.Clear();
+        startMenu_EatCount.Clear();
+        eatCountSort_Dic.Clear();
+        isSpFoodAppear.Clear();
+
+        DestroyFoodPrefabs();//摧毁食物
+        DestroyMoveFoodPrefabs();//摧毁摆放食物
+
+        pressA = false;
+        pressS = false;
+        pressD = false;
+        pressW = false;
+        isPressWRelease = false;
+
+        isCountDown_Three = true;
+        isCountDown_Two = true;
+        isCountDown_One = true;
+        isCountDown_Zero = true;
+        isFirstServing = true;
+        isresults = true;
+        showResults = false;
+        isMatchOver = false;
+
+        isAPressed = false;
+        isAPressedUp = false;
+        isDPressed = false;
+        isDPressedUp = false;
+        isWPressed = false;
+        isGetTipChance = false;
+
+        // The level is drawn from the current difficulty among levels whose theme is unlocked;
+        // its theme, rival and miss value make this round.
+        LevelCtrl();
+        for (int index = 0; index < m_foodItem.Count; index++)
+        {
+            GameObject.Destroy(m_foodItem[index].gameObject);
+        }
+
+        title_Dic.Clear();
+        title_Dic.Add(GlobalData.Instance.m_Title_Dic[level_Dic[currentLevel_ID].title_ID]);
+        fight_Dic.Clear();
+        fight_Dic.Add(ChopsticksTwo, GlobalData.Instance.m_AI_Dic[level_Dic[currentLevel_ID].rival_ID]);
+        missBaseValue = level_Dic[currentLevel_ID].miss;
+        qipao.gameObject.SetActive(false);
+
+        CreateItems(title_Dic[0].ID);//推食物
+        GetRanMoveGridList(title_Dic[0].ID);
+
+        background.GetComponent<Image>().sprite = title_Dic[0].title_Spr.background;
+        pot.GetComponent<Image>().sprite = title_Dic[0].title_Spr.pot;
+        pot.GetComponent<Image>().SetNativeSize();
+
+        for (int index = 10000; index < GlobalData.Instance.m_Food_Dic.Count - 4 + 10000; index++)
+        {
+            if (GlobalData.Instance.m_Food_Dic[index].unlock)
+            {
+                if (GlobalData.Instance.m_Food_Dic[index].title_ID == title_Dic[0].ID || GlobalData.Instance.m_Food_Dic[index].title_ID == 0)
+                {
+                    curUnlockFood.Add(index);
+                }
+            }
+        }
+        fillingValue = (int)(title_Dic[0].fill * m_foodItem.Count);
+        MenuFood();
+        GetSpFoodAppear(level_Dic[currentLevel_ID].servingCount);
+
+        ChopsticksOne.transform.position = One_origin;
+        ChopsticksTwo.transform.position = Two_origin;
+        ChopsticksOne.transform.eulerAngles = new Vector3(0, 0, 0);
+        ChopsticksTwo.transform.eulerAngles = new Vector3(0, 0, 180);
+        start_point_One = ChopsticksOne.transform.position;
+        start_point_Two = ChopsticksTwo.transform.position;
+        oneEular = ChopsticksOne.transform.eulerAngles.z;
+        twoEular = ChopsticksTwo.transform.eulerAngles.z;
+        m_UI.gameObject.SetActive(true);
+        if (GlobalData.Instance.curUsingAvatar == 0)
+        {
+            GlobalData.Instance.curUsingAvatar = 5000;
+            GlobalData.Instance.SaveplayerInfo();
+        }
+        if (GlobalData.Instance.curUsingChop == 0)
+        {
+            GlobalData.Instance.curUsingChop = 1000;
+            GlobalData.Instance.SaveplayerInfo();
+        }
+        redAvatar.sprite = GlobalData.Instance.m_AI_Dic[GlobalData.Instance.curUsingAvatar].fightSpr.icon;
+        redAvatar.preserveAspect = true;
+        redName.text = GlobalData.Instance.playerName;
+        myName_Txt.text = redName.text;
+        blueAvatar.sprite = GlobalData.Instance.m_AI_Dic[GlobalData.Instance.curUsingAvatar].fightSpr.icon;
+        blueAvatar.preserveAspect = true;
+        blueName.text = string.Format("{0}{1}", GetRandomName(true), GetRandomName(false));
+        match.gameObject.SetActive(true);
+        ChopsticksOne.gameObject.SetActive(false);
+        ChopsticksTwo.gameObject.SetActive(false);
+
+        btnA.gameObject.SetActive(false);
+        btnD.gameObject.SetActive(false);
+        btnW.gameObject.SetActive(false);
+
+        myDegree.gameObject.SetActive(false);
+        rivalDegree.gameObject.SetActive(false);
+
+        myPercent.gameObject.SetActive(false);
+        rivalPercent.gameObject.SetActive(false);
+        myName.gameObject.SetActive(false);
+        rivalName.gameObject.SetActive(false);
+        gold.gameObject.SetActive(false);
+
+        myDegreeBar.value = 0;
+        rivalDegreeBar.value = 0;
+        myPercent_Txt.text = "0";
+        rivalPercent_Txt.text = "0";
+        ResetImage();
+        if (curPlayerGold >= 0 && curPlayerGold <= 99999)
+        {
+            ShowGoldNumber(curPlayerGold);
+        }
+        else
+        {
+            ShowGoldNumber(99999);
+        }
+        if (Inarow >= 0 && Inarow <= 999)
+        {
+            ShowVictoryNumber(Inarow);
+        }
+        else
+        {
+            ShowVictoryNumber(999);
         }
     }
 }

@@ -38,6 +38,14 @@ public partial class SingleMgr : MonoBehaviour
             }
         }
     }
+    //结算积分
+    void ConfirmResult()
+    {
+        // Both are read from Settings at the moment of the result; the caller adds the one that
+        // applies to Playerintegral, Integral_Win on a win and Integral_Failure on a loss.
+        level_int_win = GlobalData.Instance.m_SettingInfo.Integral_Win;
+        level_int_fail = GlobalData.Instance.m_SettingInfo.Integral_Failure;
+    }
     //字典值排序
     void GetEatCountDic()
     {

@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+// Plays a command script through the host, as `dotnet run --project host` does, in a data folder
+// of its own, and returns what it printed.
+public static class Play
+{
+	public static string NewDataDir()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		return dir;
+	}
+
+	public static string Run(string script, string dataDir = null)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
+		{
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+			StandardOutputEncoding = System.Text.Encoding.UTF8,
+			WorkingDirectory = AppContext.BaseDirectory,
+		};
+		start.Environment["GAME_DATA_DIR"] = dataDir ?? NewDataDir();
+		start.Environment["GAME_SEED"] = "7";
+		using (Process p = Process.Start(start))
+		{
+			p.StandardInput.Write(script);
+			p.StandardInput.Close();
+			string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+			p.WaitForExit();
+			Assert.DoesNotContain("EXCEPTION", output);
+			Assert.DoesNotContain("ERROR", output);
+			return output;
+		}
+	}
+
+	public static string Example(string name, string dataDir = null)
+	{
+		return Run(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "examples", name)), dataDir);
+	}
+}
