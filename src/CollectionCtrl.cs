@@ -1285,17 +1285,17 @@ public class CollectionCtrl : MonoBehaviour{
     public void CollectionViewAds() {
         m_AudioMgr.PlayDynamicAudioByName(MusicType.Click);
         if (int.Parse(currentPress.name) == 5011) {
-            mstart.PlayMobgiAds("YOUR_MOBGI_BLOCK_ID_RIVAL");
+            mstart.PlayMobgiAds("YOUR_BLOCK_ID_5");
         }
         else if (int.Parse(currentPress.name) == 1004) {
-            mstart.PlayMobgiAds("YOUR_MOBGI_BLOCK_ID_CHOPSTICKS");
+            mstart.PlayMobgiAds("YOUR_BLOCK_ID_6");
         }
         else {
             // isDailyAds means the daily bonus-gold limit is reached, so no ad is played and a
             // notice is shown instead.
             if (!GlobalData.Instance.isDailyAds) {
                 isCollAds = true;
-                mstart.PlayMobgiAds("YOUR_MOBGI_BLOCK_ID_GOLD");
+                mstart.PlayMobgiAds("YOUR_BLOCK_ID_1");
             }
             else {
                 viewAdsResult_Txt.text = "今日广告获取金币已达上限\n"

@@ -351,6 +351,11 @@ public class MainStart : MonoBehaviour
         waveUpTwo.gameObject.SetActive(false);
         waveUpTwo1.gameObject.SetActive(false);
     }
+    private void Start()
+    {
+        InitAds();
+        SetMobgiAdsListener();
+    }
     /// <summary>
     /// Every frame this scrolls the two wave layers, respawns the bubbles and moves forward any
     /// panel-close animation.

@@ -1176,7 +1176,7 @@ public class UICtrl : MonoBehaviour
         if (isOpenTripleAds)
         {
             m_AudioMgr.PlayDynamicAudioByName(MusicType.Click);
-            mstart.PlayMobgiAds("TRIPLE_FOOD_AD_BLOCK_ID");
+            mstart.PlayMobgiAds("YOUR_BLOCK_ID_4");
         }
         else
         {
@@ -1187,7 +1187,7 @@ public class UICtrl : MonoBehaviour
                 //满3回广告不能展示
                 isSingleAds = true;
                 m_AudioMgr.PlayDynamicAudioByName(MusicType.Click);
-                mstart.PlayMobgiAds("KEEP_STREAK_AD_BLOCK_ID");
+                mstart.PlayMobgiAds("YOUR_BLOCK_ID_3");
             }
         }
     }
