@@ -42,4 +42,14 @@ public static class Play
 	{
 		return Run(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "examples", name)), dataDir);
 	}
+
+	// The lines that `show` printed for one object, from its command on.
+	public static string Shown(string output, string path, int nth = 0)
+	{
+		int at = -1;
+		for (int i = 0; i <= nth; i++) at = output.IndexOf("> show " + path + "\n", at + 1);
+		Assert.True(at >= 0, "no show of " + path);
+		int end = output.IndexOf("\n> ", at + 1);
+		return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
+	}
 }
