@@ -132,13 +132,15 @@ public class Runner
 		return float.Parse(s, CultureInfo.InvariantCulture);
 	}
 
-	// A path from a root object: Canvas/Start/Menus.
+	// A path from a root object: Canvas/Start/Menus; a part #N is the child at index N (for rows of one name).
 	static GameObject Object(string path)
 	{
-		string[] parts = path.Split(new[] { '/' }, 2);
+		string[] parts = path.Split('/');
 		GameObject root = Engine.roots.FirstOrDefault(r => r.name == parts[0]);
 		if (root == null) throw new InvalidDataException("no root object " + parts[0]);
-		return parts.Length == 1 ? root : root.transform.Find(parts[1]).gameObject;
+		Transform t = root.transform;
+		foreach (string part in parts.Skip(1)) t = part.StartsWith("#") ? t.GetChild(int.Parse(part.Substring(1))) : t.Find(part);
+		return t.gameObject;
 	}
 
 	static Component Part(GameObject go, string typeName)

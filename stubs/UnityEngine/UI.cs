@@ -94,7 +94,10 @@ namespace UnityEngine.UI
 
 	public class InputField : Behaviour
 	{
-		public string text { get; set; } = "";
+		string m_Text = "";
+
+		// As in Unity, null is kept as an empty string.
+		public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 
 		public Graphic placeholder
 		{
