@@ -163,6 +163,7 @@ public class Runner
 
 	static object Value(Type type, string text)
 	{
+		if (type == typeof(AudioClip)) return Resources.Load(text.Trim('"'), type);
 		if (text.StartsWith("\"")) return text.Trim('"');
 		if (type == typeof(GameObject)) return Object(text);
 		if (typeof(Component).IsAssignableFrom(type))
@@ -241,7 +242,8 @@ public class Runner
 			case Scrollbar sb: return s + " value=" + sb.value.ToString(CultureInfo.InvariantCulture);
 			case InputField f: return s + " text=\"" + f.text + "\"";
 			case Animator a: return s + " trigger=" + a.lastTrigger + " state=" + a.state + " bools=" + string.Join(",", a.bools.Select(p => p.Key + ":" + p.Value));
-			case AudioSource au: return s + " clip=" + (au.clip == null ? "none" : au.clip.name) + " isPlaying=" + au.isPlaying + " loop=" + au.loop;
+			case AudioSource au: return s + " clip=" + (au.clip == null ? "none" : au.clip.name) + " isPlaying=" + au.isPlaying + " loop=" + au.loop
+				+ " pitch=" + au.pitch.ToString("0.###", CultureInfo.InvariantCulture);
 			case ParticleSystem ps: return "alive=" + ps.IsAlive();
 			case BoxCollider bc: return "size=" + V(bc.size) + " enabled=" + bc.enabled;
 		}

@@ -126,8 +126,9 @@ namespace PathologicalGames
         public void Despawn(Transform instance)
         {
             spawned.Remove(instance);
-            instance.gameObject.SetActive(false);
+            // sent while the instance is still active, as a message reaches active objects only
             instance.gameObject.Send("OnDespawned", this);
+            instance.gameObject.SetActive(false);
         }
 
         public void Despawn(Transform instance, float seconds)

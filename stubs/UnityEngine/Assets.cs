@@ -58,6 +58,17 @@ namespace UnityEngine
 		{
 			startedAt = -1;
 		}
+
+		// As in Unity: a source with playOnAwake plays its clip when enabled, and stops when disabled.
+		void OnEnable()
+		{
+			if (playOnAwake) Play();
+		}
+
+		void OnDisable()
+		{
+			Stop();
+		}
 	}
 
 	public class Animator : Behaviour
@@ -87,6 +98,8 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		float aliveUntil = -1;
+
+		public bool playOnAwake { get; set; } = true;
 
 		public void Play()
 		{

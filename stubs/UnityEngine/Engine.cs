@@ -59,9 +59,11 @@ namespace UnityEngine
 			if (result is IEnumerator routine && c is MonoBehaviour mb) Start(mb, routine, null);
 		}
 
-		// Awake (once) and OnEnable for a component whose object is active in the hierarchy.
+		// Awake (once) and OnEnable for a component whose object is active in the hierarchy; a
+		// ParticleSystem with playOnAwake plays.
 		internal static void Wake(Component c)
 		{
+			if (c is ParticleSystem ps && ps.playOnAwake) ps.Play();
 			if (!(c is Behaviour b)) return;
 			if (!b.awoken)
 			{
@@ -85,7 +87,7 @@ namespace UnityEngine
 			Walk(go, all);
 			foreach (GameObject o in all)
 			{
-				if (!o.activeSelf) continue;
+				if (!o.activeSelf && o != go) continue;
 				foreach (Component c in o.components.ToArray())
 				{
 					if (before)
