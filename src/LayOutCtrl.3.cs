@@ -1330,7 +1330,7 @@ public partial class LayOutCtrl : MonoBehaviour
                             combo_Two = 0;
                             comboTwo.gameObject.SetActive(false);
                         }
-                        Transform eEmptyTwo = m_PoorMgr.SpawnMiss("Single");
+                        Transform eEmptyTwo = m_PoorMgr.SpawnMiss("Game");
                         eEmptyTwo.transform.localScale = Vector3.one;
                         eEmptyTwo.transform.position = iTems_Two.transform.position;
                         eEmptyTwo.gameObject.SetActive(true);
