@@ -2225,6 +2225,20 @@ public partial class SingleMgr : MonoBehaviour
         }
     }
 
+    void OnEnable()
+    {
+        if (!isPause)//是否暂停
+        {
+            pause.gameObject.SetActive(true);
+            InitAI();
+            // InitAI has made curUsingChop a valid id: its sprite and its knock-back chance (beat,
+            // in percent) are the player's.
+            chopOne_One.GetComponent<Image>().sprite = GlobalData.Instance.m_Chop_Dic[GlobalData.Instance.curUsingChop].spr.spr;
+            chopOne_Two.GetComponent<Image>().sprite = GlobalData.Instance.m_Chop_Dic[GlobalData.Instance.curUsingChop].spr.spr;
+            beatValue = GlobalData.Instance.m_Chop_Dic[GlobalData.Instance.curUsingChop].beat;
+        }
+    }
+
     /// <summary>
     /// The round reset, after LayOutCtrl's InitAI: it clears the last round, picks the level (and
     /// with it the theme and the rival) from the difficulty, builds the pot grid and the menu and
@@ -2245,7 +2259,6 @@ public partial class SingleMgr : MonoBehaviour
         resetTwo = ResetTwo.resetOver;
 
         startTime = 4;
-        pause.gameObject.SetActive(true);
         m_Resluts.gameObject.SetActive(false);
         iTems_One.transform.GetComponent<Image>().enabled = false;
         iTems_Two.transform.GetComponent<Image>().enabled = false;

@@ -460,4 +460,185 @@ public partial class SingleMgr : MonoBehaviour {
     /// emptyPauseTime defaults to 1, while emptyPauseTimer starts at 0.
     /// </summary>
     float emptyPauseTime = 1;
+
+    /// <summary>
+    /// Caches every scene reference once, as LayOutCtrl's Awake does. The parent Canvas carries
+    /// AudioMgr and PoolMgr and has the "UI" and "Fight" children; the start window, the pause
+    /// button, the results screen, the level banners and the unlock popups are found under UI.
+    /// </summary>
+    private void Awake()
+    {
+        m_AudioMgr = transform.parent.GetComponent<AudioMgr>();
+        m_PoorMgr = transform.parent.GetComponent<PoolMgr>();
+        jiaquOne = jiaquTwo = true;
+        m_UI = transform.parent.Find("UI");
+        uictrl = m_UI.GetComponent<UICtrl>();
+        m_Resluts = m_UI.Find("SingleGameover");
+
+        Fight_Time = GlobalData.Instance.m_SettingInfo.Fight_Time;
+        goldWinResualt = GlobalData.Instance.m_SettingInfo.win_gold;
+        //背景适配
+        background = transform.Find("Background");
+        background.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width, Screen.height);
+
+        //出场的筷子
+        ChopsticksOne = transform.Find("ChopsticksOne");
+        iTems_One = ChopsticksOne.Find("iTems");
+        ChopsticksTwo = transform.Find("ChopsticksTwo");
+        iTems_Two = ChopsticksTwo.Find("iTems");
+        chopOne_One = ChopsticksOne.Find("One");
+        chopOne_Two = ChopsticksOne.Find("Two");
+        chopTwo_One = ChopsticksTwo.Find("One");
+        chopTwo_Two = ChopsticksTwo.Find("Two");
+        aniOne = ChopsticksOne.GetComponent<Animator>();
+        aniTwo = ChopsticksTwo.GetComponent<Animator>();
+        stopOne = ChopsticksOne.Find("StopOne");
+        stopTwo = ChopsticksTwo.Find("StopTwo");
+
+        //对战显示
+        match = transform.Find("Match");
+        redAvatar = match.Find("Red").Find("Avatar").GetComponent<Image>();
+        redName = match.Find("Red").Find("Name").GetComponent<Text>();
+        blueAvatar = match.Find("Blue").Find("Avatar").GetComponent<Image>();
+        blueName = match.Find("Blue").Find("Name").GetComponent<Text>();
+
+        //筷子原始位置
+        One_origin = ChopsticksOne.position;
+        Two_origin = ChopsticksTwo.position;
+
+        //打斗
+        fight_Trans = transform.parent.Find("Fight");
+        fightMgr = fight_Trans.GetComponent<Fighter>();
+
+        //锅
+        pot = transform.Find("Pot");
+        bowen1 = pot.Find("bowen1");
+        bowen2 = pot.Find("bowen2");
+        particle_NowOne = pot.Find("jiazhong1");
+        particle_NowTwo = pot.Find("jiazhong2");
+
+        qipao = transform.Find("qipaoreqi");
+        fire = transform.Find("huoxing");
+        fuzhuxian = transform.Find("fuzhuxian");
+
+        servingTime = transform.Find("ServingTime");
+        servingTime_Txt = servingTime.Find("ServingTimeText").GetComponent<Text>();
+
+        // The start window (Update runs its countdown while it is shown) and its background are
+        // in the UI, as the two-player TwoPlayerStart window is.
+        m_singleStartWindow = m_UI.Find("SinglePlayerStart");
+        countdown = m_singleStartWindow.Find("Countdown");
+        singleStartTheme_Txt = m_singleStartWindow.Find("ThemeText").GetComponent<Text>();
+        singleStartMenu_Txt = m_singleStartWindow.Find("MenuText").GetComponent<Text>();
+        singleStartRival_Img = m_singleStartWindow.Find("RivalAvatar").GetComponent<Image>();
+        singleStartRivalName_Txt = m_singleStartWindow.Find("RivalName").GetComponent<Text>();
+        singleStartRival_Txt = m_singleStartWindow.Find("RivalText").GetComponent<Text>();
+        singleStartBackground = m_UI.Find("SinglePlayerStartBackground");
+        pause = m_UI.Find("Pause");
+
+        LevelResultTransOne = m_UI.Find("LevelResultOne");
+        LevelResultTransTwo = m_UI.Find("LevelResultTwo");
+        parent_Unlock = m_UI.Find("UnlockTrans");
+
+        //资源
+        chibao_Spr = Resources.Load("Textures/UI/Single/img_bao", typeof(Sprite)) as Sprite;
+        chiwan_Spr = Resources.Load("Textures/UI/Single/img_chiwan", typeof(Sprite)) as Sprite;
+        kong = Resources.Load("Textures/UI/Single/img_kong", typeof(Sprite)) as Sprite;
+        point = Resources.Load("Textures/UI/Main/img_huizhang", typeof(Sprite)) as Sprite;
+
+        dese = Resources.Load("Textures/UI/Single/img_dese", typeof(Sprite)) as Sprite;
+        deyi = Resources.Load("Textures/UI/Single/img_deyi", typeof(Sprite)) as Sprite;
+        kaixin = Resources.Load("Textures/UI/Single/img_kaixin", typeof(Sprite)) as Sprite;
+        kuqi = Resources.Load("Textures/UI/Single/img_ku", typeof(Sprite)) as Sprite;
+        shengqi = Resources.Load("Textures/UI/Single/img_shengqi", typeof(Sprite)) as Sprite;
+        tu = Resources.Load("Textures/UI/Single/img_tu", typeof(Sprite)) as Sprite;
+        mengbi = Resources.Load("Textures/UI/Single/img_mengbi", typeof(Sprite)) as Sprite;
+
+        deseMy = Resources.Load("Textures/UI/Single/img_dese1", typeof(Sprite)) as Sprite;
+        deyiMy = Resources.Load("Textures/UI/Single/img_deyi1", typeof(Sprite)) as Sprite;
+        kaixinMy = Resources.Load("Textures/UI/Single/img_kaixin1", typeof(Sprite)) as Sprite;
+        kuqiMy = Resources.Load("Textures/UI/Single/img_ku1", typeof(Sprite)) as Sprite;
+        shengqiMy = Resources.Load("Textures/UI/Single/img_shengqi1", typeof(Sprite)) as Sprite;
+        tuMy = Resources.Load("Textures/UI/Single/img_tu1", typeof(Sprite)) as Sprite;
+        mengbiMy = Resources.Load("Textures/UI/Single/img_mengbi1", typeof(Sprite)) as Sprite;
+
+        myDegree = transform.Find("MyDegree");
+        rivalDegree = transform.Find("RivalDegree");
+        myDegreeBar = myDegree.Find("MyDegreeBar").GetComponent<Slider>();
+        rivalDegreeBar = rivalDegree.Find("RivalDegreeBar").GetComponent<Slider>();
+
+        myPercent = transform.Find("MyPercent");
+        rivalPercent = transform.Find("RivalPercent");
+        myPercent_Txt = myPercent.Find("Text").GetComponent<Text>();
+        rivalPercent_Txt = rivalPercent.Find("Text").GetComponent<Text>();
+
+        myName = transform.Find("MyName");
+        rivalName = transform.Find("RivalName");
+        myName_Txt = myName.Find("Text").GetComponent<Text>();
+        rivalName_Txt = rivalName.Find("Text").GetComponent<Text>();
+
+        for (int i = 0; i < 10; i++)
+        {
+            number_Spr.Add(Resources.Load("Textures/UI/Number/img_" + i, typeof(Sprite)) as Sprite);
+            numberBig_Spr.Add(Resources.Load("Textures/UI/NumberB/img_" + i, typeof(Sprite)) as Sprite);
+        }
+
+        // The gold counter's Animator plays Add and Result; its clips fire the AddGold events on
+        // its AnimationEventMgr.
+        gold = transform.Find("Gold");
+        goldAnima = gold.GetComponent<Animator>();
+        goldNumber0 = gold.Find("Image0");
+        goldNumber1 = gold.Find("Image1");
+        goldNumber2 = gold.Find("Image2");
+        goldNumber3 = gold.Find("Image3");
+        goldNumber4 = gold.Find("Image4");
+
+        victory = transform.Find("VictoryNum");
+        victoryNumber0 = victory.Find("Image0");
+        victoryNumber1 = victory.Find("Image1");
+        victoryNumber2 = victory.Find("Image2");
+
+        for (int i = 0; i < 6; i++)
+        {
+            combo_Spr.Add(Resources.Load("Textures/UI/Main/img_X" + i, typeof(Sprite)) as Sprite);
+        }
+        comboOne = transform.Find("ComboOne");
+        comboTwo = transform.Find("ComboTwo");
+
+        // Read here, before InitAI gives the pot its sprite's native size.
+        Pot_Width = pot.GetComponent<RectTransform>().sizeDelta.x;
+
+        m_UISpecialMask = LayerMask.NameToLayer("Food");
+        foodInPot = Resources.Load("Prefeb/Food") as GameObject;
+        moveFood = Resources.Load("Prefeb/MoveFood") as GameObject;
+        unlockWindow = Resources.Load("Prefeb/Unlock") as GameObject;
+
+        fuDong = Resources.Load("Prefeb/fudong") as GameObject;
+        fuDong2 = Resources.Load("Prefeb/fudong2") as GameObject;
+
+        spEffect = transform.Find("SpEffect");
+        lvMy = spEffect.Find("LvMy").GetComponent<ParticleSystem>();
+        heiMy = spEffect.Find("HeiMy").GetComponent<ParticleSystem>();
+        lvRival = spEffect.Find("LvRival").GetComponent<ParticleSystem>();
+        heiRival = spEffect.Find("HeiRival").GetComponent<ParticleSystem>();
+        kinpika = spEffect.Find("Kinpika").GetComponent<ParticleSystem>();
+
+        for (int i = 0; i < 4; i++)
+        {
+            diveAnimation.Add(Resources.Load("Animator/DiveAnimator" + i, typeof(RuntimeAnimatorController)) as RuntimeAnimatorController);
+        }
+
+        wasd = transform.Find("WASD");
+        btnW = wasd.Find("ButtonW").GetComponent<Button>();
+        btnA = wasd.Find("ButtonA").GetComponent<Button>();
+        btnD = wasd.Find("ButtonD").GetComponent<Button>();
+        btnS = wasd.Find("ButtonS").GetComponent<Button>();
+
+        EventTriggerListener.Get(btnA.gameObject).onDown = OnButtonDown;
+        EventTriggerListener.Get(btnA.gameObject).onUp = OnButtonUp;
+        EventTriggerListener.Get(btnD.gameObject).onDown = OnButtonDown;
+        EventTriggerListener.Get(btnD.gameObject).onUp = OnButtonUp;
+        EventTriggerListener.Get(btnW.gameObject).onDown = OnButtonDown;
+        EventTriggerListener.Get(btnW.gameObject).onUp = OnButtonUp;
+    }
 }

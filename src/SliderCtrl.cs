@@ -39,9 +39,9 @@ public class SliderCtrl : MonoBehaviour
 			// MoveTowards steps at most 0.5 per second, so a full 0 to 1 bar takes about two
 			// seconds regardless of frame rate.
 			expSlider.value = Mathf.MoveTowards(expSlider.value, targetValue_Normal, 0.5f * Time.deltaTime);
-			// Reaching the target ends the tween; a target below the current value is also reached
-			// by moving down.
-			if(expSlider.value >= targetValue_Normal)
+			// Reaching the target ends the tween; MoveTowards lands on it exactly, from below or,
+			// when exp was lost, from above.
+			if(expSlider.value == targetValue_Normal)
 			{
 				isChangeExp_Normal = false;
 			}
