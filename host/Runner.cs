@@ -224,7 +224,7 @@ public class Runner
 		Transform t = go.transform;
 		Console.WriteLine("[show] " + go.name + ": active=" + go.activeSelf + " inHierarchy=" + go.activeInHierarchy
 			+ " pos=" + V(t.localPosition) + " world=" + V(t.position) + " rot=" + V(t.eulerAngles) + " scale=" + V(t.localScale)
-			+ " size=" + V(((RectTransform)t).sizeDelta) + " tag=" + go.tag + " layer=" + go.layer);
+			+ " size=" + V(new Vector3(((RectTransform)t).sizeDelta.x, ((RectTransform)t).sizeDelta.y, 0)) + " tag=" + go.tag + " layer=" + go.layer);
 		Console.WriteLine("[show]   children: " + string.Join(", ", t.children.Select(c => c.name + (c.gameObject.activeSelf ? "" : "(off)"))));
 		foreach (Component c in go.components)
 		{
@@ -247,7 +247,7 @@ public class Runner
 			case AudioSource au: return s + " clip=" + (au.clip == null ? "none" : au.clip.name) + " isPlaying=" + au.isPlaying + " loop=" + au.loop
 				+ " pitch=" + au.pitch.ToString("0.###", CultureInfo.InvariantCulture);
 			case ParticleSystem ps: return "alive=" + ps.IsAlive();
-			case BoxCollider bc: return "size=" + V(bc.size) + " enabled=" + bc.enabled;
+			case BoxCollider bc: return "size=" + V(bc.size);
 		}
 		return s;
 	}

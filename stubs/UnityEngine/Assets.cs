@@ -99,8 +99,6 @@ namespace UnityEngine
 	{
 		float aliveUntil = -1;
 
-		public bool playOnAwake { get; set; } = true;
-
 		public void Play()
 		{
 			aliveUntil = Time.time + 5;
@@ -213,14 +211,15 @@ namespace UnityEngine
 						case "scale": go.transform.localScaleValue = Numbers(kv[1]); break;
 						case "size":
 							Vector3 size = Numbers(kv[1]);
-							((RectTransform)go.transform).sizeDelta = size;
+							((RectTransform)go.transform).sizeDelta = new Vector2(size.x, size.y);
 							if (go.Find(typeof(BoxCollider)) is BoxCollider box) box.size = size;
 							break;
 						default:
 							Type type = ComponentType(kv[0]);
 							if (type == null) throw new InvalidDataException("Prefeb " + name + ": no component " + kv[0]);
 							Component c = go.Find(type) ?? go.AddComponent(type);
-							if (c is BoxCollider b && ((RectTransform)go.transform).sizeDelta.x != 0) b.size = ((RectTransform)go.transform).sizeDelta;
+							Vector2 given = ((RectTransform)go.transform).sizeDelta;
+							if (c is BoxCollider b && given.x != 0) b.size = new Vector3(given.x, given.y, 0);
 							break;
 					}
 				}

@@ -60,10 +60,10 @@ namespace UnityEngine
 		}
 
 		// Awake (once) and OnEnable for a component whose object is active in the hierarchy; a
-		// ParticleSystem with playOnAwake plays.
+		// ParticleSystem plays, as with Unity's default playOnAwake.
 		internal static void Wake(Component c)
 		{
-			if (c is ParticleSystem ps && ps.playOnAwake) ps.Play();
+			if (c is ParticleSystem ps) ps.Play();
 			if (!(c is Behaviour b)) return;
 			if (!b.awoken)
 			{

@@ -175,10 +175,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider : Component
-	{
-		public bool enabled { get; set; } = true;
-	}
+	public class Collider : Component { }
 
 	public class BoxCollider : Collider
 	{
@@ -187,7 +184,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// The nearest enabled BoxCollider, active in the hierarchy, that the ray passes through.
+		// The nearest BoxCollider, active in the hierarchy, that the ray passes through.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit { distance = float.MaxValue };
@@ -200,7 +197,7 @@ namespace UnityEngine
 			if (!t.gameObject.activeInHierarchy) return;
 			foreach (Component c in t.gameObject.components)
 			{
-				if (!(c is BoxCollider box) || !box.enabled || box.destroyed) continue;
+				if (!(c is BoxCollider box) || box.destroyed) continue;
 				Quaternion inverse = Quaternion.Inverse(t.rotation);
 				Vector3 scale = Vector3.Scale(t.lossyScale, box.size) / 2;
 				Vector3 o = inverse * (ray.origin - t.position), d = inverse * ray.direction;
