@@ -99,7 +99,6 @@ public class GlobalData
 
 		public int levelInfo = 1;
 
-		private DateTime today = new DateTime ();
 		public static GlobalData Instance
 		{
 			get
@@ -141,9 +140,7 @@ public class GlobalData
 			PlayerPrefs.SetInt("curUsingChop", this.curUsingChop);
 			PlayerPrefs.SetInt("curUsingAvatar", this.curUsingAvatar);
 			PlayerPrefs.SetInt("dailyAdsCount", dailyAdsCount);
-			// This saves the day of month of `today`, which stays at default(DateTime), whose Day
-			// is 1, until DailyAds sets it on the second view.
-			PlayerPrefs.SetInt("todayDate", today.Day);
+			PlayerPrefs.SetInt("todayDate", todayDate);
 			PlayerPrefs.SetInt("singleGame", this.singleCount);
 
 			PlayerPrefs.SetInt ("curInarow", curInarow);
@@ -620,7 +617,7 @@ public class GlobalData
 
 		public void DailyAds()
 		{
-			// The counter caps at 2; on reaching 2 the flag is set and the current time is saved,
+			// The counter caps at 2; on reaching 2 the flag is set and the current day is saved,
 			// so SaveplayerInfo runs twice on that call.
 			if(dailyAdsCount < 2)
 			{
@@ -629,7 +626,7 @@ public class GlobalData
 				if(dailyAdsCount == 2)
 				{
 					isDailyAds = true;
-					today = DateTime.Now;
+					todayDate = DateTime.Now.Day;
 					this.SaveplayerInfo();
 				}
 			}

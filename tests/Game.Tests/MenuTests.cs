@@ -82,6 +82,13 @@ public class MenuTests
 		Assert.Contains("trigger=Close", Play.Shown(output, "Canvas/Start/ViewAds/AdsAnima", 1));
 		Assert.Contains("active=True", Play.Shown(output, "Canvas/Start/ViewAds/AdsAnima", 1));
 		Assert.Contains("active=False", Play.Shown(output, "Canvas/Start/ViewAds"));
+
+		// A later start the same day: a save (a new name on the rank board) keeps the limit.
+		string again = Play.Run(Restart + "call Canvas/Start MainStart.PressRank\nwait 0.1\n"
+			+ "set Canvas/UI/Rank/Background/ChangeName/InputName InputField.text \"Bob\"\ncall Canvas/UI UICtrl.SaveRankName\nwait 0.1\n"
+			+ "call Canvas/Start MainStart.PressStartViewAds\ncall Canvas/Start MainStart.ShowVideo\nshow " + result + "\n", data);
+		Assert.Contains("text=\"今日广告获取金币已达上限\n请明日再尝试!\"", Play.Shown(again, result));
+		Assert.Equal((2 * adGold).ToString(), Saved(data, "Glods"));
 	}
 
 	[Fact]
