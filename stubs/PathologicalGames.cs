@@ -1,6 +1,7 @@
 // A small working replacement for the PoolManager library, written from the project's callers:
-// pools registered by name, spawning that reuses despawned instances, and the OnSpawned /
-// OnDespawned messages sent to a spawned object's components.
+// pools registered by name, spawning that reuses despawned instances, the OnSpawned /
+// OnDespawned messages sent to a spawned object's components, and particles and sounds that go
+// back to their pool once they have finished.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -70,12 +71,26 @@ namespace PathologicalGames
         // every instance made by this pool, with the prefab it was made from
         private Dictionary<Transform, Transform> prefabOf;
         private List<Transform> spawned;
+        // spawned instances that are despawned once their test says they have finished
+        private Dictionary<Transform, System.Func<bool>> finished;
 
         void Awake()
         {
             prefabOf = new Dictionary<Transform, Transform>();
             spawned = new List<Transform>();
+            finished = new Dictionary<Transform, System.Func<bool>>();
             PoolManager.Pools.Add(this);
+        }
+
+        void Update()
+        {
+            foreach (KeyValuePair<Transform, System.Func<bool>> item in new List<KeyValuePair<Transform, System.Func<bool>>>(finished))
+            {
+                if (item.Value())
+                {
+                    Despawn(item.Key);
+                }
+            }
         }
 
         public Transform Spawn(Transform prefab)
@@ -110,22 +125,31 @@ namespace PathologicalGames
 
         public ParticleSystem Spawn(ParticleSystem prefab, Vector3 pos, Quaternion rot)
         {
-            return Spawn(prefab.transform, pos, rot).GetComponent<ParticleSystem>();
+            ParticleSystem instance = Spawn(prefab.transform, pos, rot).GetComponent<ParticleSystem>();
+            finished[instance.transform] = () => !instance.IsAlive();
+            return instance;
         }
 
         public AudioSource Spawn(AudioSource prefab)
         {
-            return Spawn(prefab.transform).GetComponent<AudioSource>();
+            return UntilStopped(Spawn(prefab.transform).GetComponent<AudioSource>());
         }
 
         public AudioSource Spawn(AudioSource prefab, Vector3 pos, Quaternion rot)
         {
-            return Spawn(prefab.transform, pos, rot).GetComponent<AudioSource>();
+            return UntilStopped(Spawn(prefab.transform, pos, rot).GetComponent<AudioSource>());
+        }
+
+        private AudioSource UntilStopped(AudioSource instance)
+        {
+            finished[instance.transform] = () => !instance.isPlaying;
+            return instance;
         }
 
         public void Despawn(Transform instance)
         {
             spawned.Remove(instance);
+            finished.Remove(instance);
             // sent while the instance is still active, as a message reaches active objects only
             instance.gameObject.Send("OnDespawned", this);
             instance.gameObject.SetActive(false);

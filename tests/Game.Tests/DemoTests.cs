@@ -36,10 +36,17 @@ public class DemoTests
 		Assert.Contains("children: Shape(Clone)\n", Play.Shown(output, "Shapes/Pool"));
 	}
 
-	[Fact]
-	public void ReallySimpleParticleSpawnerSpawnsAPlayingParticleEverySecond()
+	// How many spawns of a clone were logged.
+	static int Spawns(string output, string clone)
 	{
-		Assert.Contains("children: Particle(Clone), Particle(Clone), Particle(Clone)\n", Play.Shown(pools.Value, "Sparks/Pool"));
+		return Regex.Matches(output, "OnSpawned running for '" + Regex.Escape(clone) + "'").Count;
+	}
+
+	[Fact]
+	public void ReallySimpleParticleSpawnerSpawnsAPlayingParticleEverySecondAndReusesDeadOnes()
+	{
+		Assert.Equal(8, Spawns(pools.Value, "Particle(Clone)"));
+		Assert.InRange(Regex.Matches(Play.Shown(pools.Value, "Sparks/Pool"), "Particle\\(Clone\\)").Count, 1, 7);
 		string particle = Play.Shown(pools.Value, "Sparks/Pool/Particle(Clone)");
 		Assert.Contains("pos=(10, 20, 0)", particle);
 		Assert.Contains("alive=True", particle);
@@ -58,22 +65,23 @@ public class DemoTests
 		Assert.Contains("isPlaying=False", music[1]);
 		Assert.Contains("active=True", music[2]);
 		Assert.Contains("isPlaying=True", music[2]);
-		Assert.Contains("active=True", music[3]);
+		Assert.Contains("active=False", music[3]);
 		Assert.Contains("isPlaying=False", music[3]);
-		Assert.Contains("children: Effect(Clone), Music(Clone), Effect(Clone), Effect(Clone), Effect(Clone), Music(Clone)\n",
-			Play.Shown(output, "Sounds/Spawner", 2));
+		Assert.Equal(4, Spawns(output, "Effect(Clone)"));
+		Assert.Contains("children: Effect(Clone), Music(Clone)\n", Play.Shown(output, "Sounds/Spawner", 2));
 	}
 
 	[Fact]
-	public void ParticleWaitTestWaitsOutTheEmitterThenDespawnsAfterTwoSecondsAndReusesIt()
+	public void ParticleWaitTestWaitsOutTheEmitterThenDespawnsAfterTwoSecondsAndReusesOneObject()
 	{
 		string output = pools.Value;
 		Assert.Contains("children: Burst(Clone)\n", Play.Shown(output, "Waits/Pool"));
 		Assert.Contains("pos=(0, 5, 0)", Play.Shown(output, "Waits/Pool/Burst(Clone)"));
-		Assert.Contains("children: Burst(Clone), Burst(Clone)\n", Play.Shown(output, "Waits/Pool", 1));
-		string despawn = After(output, "wait 1.9");
-		Assert.Matches(new Regex("OnDespawned unning for 'Burst\\(Clone\\)' in pool 'Waits'.\nOnSpawnedExample \\| OnSpawned running"), despawn);
-		Assert.Contains("children: Burst(Clone), Burst(Clone)\n", Play.Shown(output, "Waits/Pool", 2));
+		Regex reused = new Regex("OnDespawned unning for 'Burst\\(Clone\\)' in pool 'Waits'.\nOnSpawnedExample \\| OnSpawned running");
+		Assert.Matches(reused, After(output, "wait 6"));
+		Assert.Matches(reused, After(output, "wait 1.9"));
+		Assert.Equal(3, Spawns(output, "Burst(Clone)"));
+		Assert.Contains("children: Burst(Clone)\n", Play.Shown(output, "Waits/Pool", 2));
 	}
 
 	[Fact]
