@@ -1921,6 +1921,7 @@ public partial class SingleMgr : MonoBehaviour
                 isGetHit = false;
                 isHit = false;
                 fire.gameObject.SetActive(false);
+                isPlayPart = false;
                 fight_Trans.gameObject.SetActive(false);
                 AI_Push = false;
                 // These put both pairs of chopstick halves back at their open offsets of ±50 after

@@ -180,7 +180,6 @@ public partial class SingleMgr : MonoBehaviour
         }
         else
         {
-            Vector3 cur_vec_Tra= new Vector3(0,0,0);
             if (!isGetMissValue)
             {
                 missValue = Random.Range(0,100);
@@ -429,6 +428,7 @@ public partial class SingleMgr : MonoBehaviour
                 fight_push = true;
                 fight_pos_One = ChopsticksOne.transform.position;
                 fight_pos_Two = ChopsticksTwo.transform.position;
+                Chop_Two_T = 0.0f;
             }
 
             // PingPong runs 0..3 but Lerp clamps t to 1, so the tips stay at the target for most
@@ -454,14 +454,14 @@ public partial class SingleMgr : MonoBehaviour
                     isGetDis = false;
                     isPlaySpark = true;
                 }
-                // Reset right after playing, so the particle restarts on each contact while
-                // isPlaySpark plays the sound once after the tips part.
-                isPlayPart = false;
             }
             else if (isPlaySpark)
             {
+                // Once the tips part, the spark sound plays once and the next contact may burst
+                // again.
                 m_AudioMgr.PlayDynamicAudioByName(MusicType.Spark);
                 isPlaySpark = false;
+                isPlayPart = false;
             }
 
             //旋转方向是顺时针为负

@@ -113,9 +113,9 @@ public partial class SingleMgr : MonoBehaviour
             spValue = Random.Range(0, 100);
             if (title_Dic[0].ID == 101)
             {
-                // Both counts here use menuFood[1]'s probability and a filling value reduced by
-                // one, which leaves room for the seasoning.
-                foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[1]].food_probability));
+                // Each count uses its own dish's probability over a filling value reduced by one,
+                // which leaves room for the seasoning.
+                foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[0]].food_probability));
                 foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[1]].food_probability));
             }
             else
@@ -343,8 +343,13 @@ public partial class SingleMgr : MonoBehaviour
                                                 targetGrid_List.Add(num);
                                         }
                                     }
-                                    // If no neighbour qualifies, the list is empty and
-                                    // Random.Range(0, 0) returns 0, so indexing throws here.
+                                    // If no neighbour qualifies, the wait restarts as above.
+                                    if (targetGrid_List.Count == 0)
+                                    {
+                                        selectTime = 0;
+                                        getMove = false;
+                                        return;
+                                    }
                                     targetGrid_Num = targetGrid_List[Random.Range(0, targetGrid_List.Count)];
                                     isGetMoveFood = true;
                                 }
@@ -422,9 +427,10 @@ public partial class SingleMgr : MonoBehaviour
                             if (moveFoodClo.localPosition == m_foodItem[targetGrid_Num].localPosition)
                             {
                                 moveFood_Trans.gameObject.SetActive(false);
-                                // The real sprite is reparented to the target grid, and the target
-                                // takes the source's name (the dish ID) and its draw order.
-                                moveFood_Trans.GetChild(0).SetParent(m_foodItem[targetGrid_Num]);
+                                // The real sprite is moved into the target grid, at the same place
+                                // within it, and the target takes the source's name (the dish ID)
+                                // and its draw order.
+                                moveFood_Trans.GetChild(0).SetParent(m_foodItem[targetGrid_Num], false);
                                 m_foodItem[targetGrid_Num].SetSiblingIndex(moveFood_Trans.GetSiblingIndex());
                                 m_foodItem[targetGrid_Num].name = moveFood_Trans.name;
                                 currentFood.Remove(moveFood_Trans);

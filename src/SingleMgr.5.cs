@@ -36,7 +36,7 @@ public partial class SingleMgr : MonoBehaviour {
                     // Table slots are matched by localPosition, not by reference, so every entry
                     // in these lists that sits on the eaten dish's spot is dropped.
                     // currentFood_Num holds indices into m_foodItem, not transforms.
-                    for (int i = 0; i < currentFood_Num.Count; i++)
+                    for (int i = currentFood_Num.Count - 1; i >= 0; i--)
                     {
                         if (m_foodItem[currentFood_Num[i]].localPosition == hit.collider.transform.localPosition)
                         {
@@ -44,14 +44,14 @@ public partial class SingleMgr : MonoBehaviour {
                         }
                     }
 
-                    for (int i = 0; i < foodOne.Count; i++)
+                    for (int i = foodOne.Count - 1; i >= 0; i--)
                     {
                         if (foodOne[i].localPosition == hit.collider.transform.localPosition)
                         {
                             foodOne.Remove(foodOne[i]);
                         }
                     }
-                    for (int i = 0; i < foodTwo.Count; i++)
+                    for (int i = foodTwo.Count - 1; i >= 0; i--)
                     {
                         if (foodTwo[i].localPosition == hit.collider.transform.localPosition)
                         {
@@ -154,7 +154,7 @@ public partial class SingleMgr : MonoBehaviour {
                 }
 
                 //hiyoriMY的气氛
-                if (myDegreeBar.value == 0.9f)
+                if (myDegreeBar.value >= 0.9f)
                 {
                     EmotionMy(deyiMy);
                 }
@@ -209,7 +209,7 @@ public partial class SingleMgr : MonoBehaviour {
                     chopsticks.transform.eulerAngles = hit.collider.gameObject.transform.GetChild(0).eulerAngles;
                     hit.collider.gameObject.transform.GetChild(0).GetComponent<Image>().sprite = null;
                     hit.collider.gameObject.SetActive(false);
-                    for (int i = 0; i < currentFood_Num.Count; i++)
+                    for (int i = currentFood_Num.Count - 1; i >= 0; i--)
                     {
                         if (m_foodItem[currentFood_Num[i]].localPosition == hit.collider.transform.localPosition)
                         {
@@ -217,14 +217,14 @@ public partial class SingleMgr : MonoBehaviour {
                         }
                     }
 
-                    for (int i = 0; i < foodOne.Count; i++)
+                    for (int i = foodOne.Count - 1; i >= 0; i--)
                     {
                         if (foodOne[i].localPosition == hit.collider.transform.localPosition)
                         {
                             foodOne.Remove(foodOne[i]);
                         }
                     }
-                    for (int i = 0; i < foodTwo.Count; i++)
+                    for (int i = foodTwo.Count - 1; i >= 0; i--)
                     {
                         if (foodTwo[i].localPosition == hit.collider.transform.localPosition)
                         {
@@ -319,7 +319,7 @@ public partial class SingleMgr : MonoBehaviour {
                     DegreeBarCtrl(rivalDegreeBar, AI_Degree);
                 }
 
-                if (rivalDegreeBar.value == 0.9f)
+                if (rivalDegreeBar.value >= 0.9f)
                 {
                     Emotion(deyi);
                 }

@@ -329,6 +329,7 @@ public partial class SingleMgr : MonoBehaviour {
 
     Vector3 vec;
     Vector3 cur_vec;
+    Vector3 cur_vec_Tra;
 
     int missValue;
     int missBaseValue;
