@@ -1951,9 +1951,10 @@ public partial class LayOutCtrl : MonoBehaviour
                 ChopsticksOne.transform.position = Vector3.Lerp(start_point_One, pot.transform.position, Chop_One_T);
                 RayCastOnChopsticks(iTems_One);//射线
             }
-            // Player two's input is nested inside player one's gate, so anything that locks player
-            // one, such as eating or a knock-back, also freezes player two's controls.
-            if (!EatChopTwo && !TwoBeatk && !EatSpTwo)
+        }
+            // Player two's input has its own gate, mirroring player one's, so locking one player,
+            // such as eating or a knock-back, leaves the other player's controls free.
+            if (!todoOther && !EatChopTwo && !TwoBeatk && !EatSpTwo)
             {
 
                 //Two
@@ -2055,7 +2056,6 @@ public partial class LayOutCtrl : MonoBehaviour
                     RayCastOnChopsticks(iTems_Two);//射线
                 }
             }
-        }
         #region 对峙闪光表示
         // When a chopstick reaches either rim angle, 90 or 270, a stop marker fades out over 0.5
         // seconds and shows once. Leaving the rim rearms it.

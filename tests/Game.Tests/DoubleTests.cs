@@ -119,4 +119,25 @@ public class DoubleTests
 		Assert.Contains("active=False", Play.Shown(output, "Canvas/Game", 0));
 		Assert.Contains("sprite=img_0 ", Play.Shown(output, "Canvas/Game/BlueVictoryNum/Image0", 1));
 	}
+
+	// An example's commands up to and including the first line that starts with `last`.
+	static string Until(string example, string last)
+	{
+		string text = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "examples", example));
+		int at = text.IndexOf("\n" + last) + 1;
+		return text.Substring(0, text.IndexOf('\n', at) + 1);
+	}
+
+	[Fact]
+	public void PlayerTwoTurnsWhilePlayerOneEats()
+	{
+		// Player one aims at 10004 and grabs it, as in double-grab.txt; while the pair slides off
+		// with the dish, player two holds A for 15 frames: 15° clockwise from 180.
+		string output = Play.Run(Until("double-grab.txt", "wait 5.6")
+			+ "down Canvas/Game/WASD/ButtonD\nwait 1.567\nup Canvas/Game/WASD/ButtonD\nwait 1\n"
+			+ "down Canvas/Game/WASD/ButtonW\nwait 0.367\nup Canvas/Game/WASD/ButtonW\nwait 0.5\nshow Canvas/Game/ChopsticksOne/iTems\n"
+			+ "down Canvas/Game/2PWASD/ButtonA\nwait 0.25\nup Canvas/Game/2PWASD/ButtonA\nshow Canvas/Game/ChopsticksTwo\n");
+		Assert.Contains("sprite=100041 ", Play.Shown(output, "Canvas/Game/ChopsticksOne/iTems"));
+		Assert.Contains("rot=(0, 0, 165)", Play.Shown(output, "Canvas/Game/ChopsticksTwo"));
+	}
 }
