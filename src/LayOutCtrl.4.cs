@@ -581,6 +581,12 @@ public partial class LayOutCtrl : MonoBehaviour
                                 targetGrid_List.Add(ranGrid);
                             }
                         }
+                        if (targetGrid_List.Count == 0)
+                        {
+                            selectTime = 0;
+                            getMove = false;
+                            return;
+                        }
                         targetGrid_Num = targetGrid_List[UnityEngine.Random.Range(0, targetGrid_List.Count)];
                         isGetMoveFood = true;
                     }
@@ -655,13 +661,13 @@ public partial class LayOutCtrl : MonoBehaviour
                         }
                     }
 
-                    // On arrival, the food image is reparented to the target slot. The target
-                    // takes over the old slot's draw order and name (the food ID) so later lookups
-                    // by name still work.
+                    // On arrival, the food image is reparented to the target slot, keeping its
+                    // local place so it is drawn on the new slot. The target takes over the old
+                    // slot's draw order and name (the food ID) so later lookups by name still work.
                     if (moveFoodClo.localPosition == m_foodItem[targetGrid_Num].localPosition)
                     {
                         moveFood_Trans.gameObject.SetActive(false);
-                        moveFood_Trans.GetChild(0).SetParent(m_foodItem[targetGrid_Num]);
+                        moveFood_Trans.GetChild(0).SetParent(m_foodItem[targetGrid_Num], false);
                         m_foodItem[targetGrid_Num].SetSiblingIndex(moveFood_Trans.GetSiblingIndex());
                         m_foodItem[targetGrid_Num].name = moveFood_Trans.name;
 

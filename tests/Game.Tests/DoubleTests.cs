@@ -140,4 +140,20 @@ public class DoubleTests
 		Assert.Contains("sprite=100041 ", Play.Shown(output, "Canvas/Game/ChopsticksOne/iTems"));
 		Assert.Contains("rot=(0, 0, 165)", Play.Shown(output, "Canvas/Game/ChopsticksTwo"));
 	}
+
+	[Fact]
+	public void ADriftingDishLandsOnItsNewSlotAndOneWithNoFreeNeighbourStays()
+	{
+		// 13 s after the serving one 10000 has drifted from (69, 171) to the empty slot right of it.
+		string start = Until("double-grab.txt", "wait 5.6");
+		string output = Play.Run(start + "wait 13\nshow Canvas/Game/Pot/#29\nshow Canvas/Game/Pot/#30\nshow Canvas/Game/Pot/#30/Food(Clone)\n");
+		Assert.Contains("active=False inHierarchy=False pos=(69, 171, 0)", Play.Shown(output, "Canvas/Game/Pot/#29"));
+		Assert.Contains("world=(149, 171, 100)", Play.Shown(output, "Canvas/Game/Pot/#30"));
+		Assert.Contains("pos=(0, 0, 0) world=(149, 171, 100)", Play.Shown(output, "Canvas/Game/Pot/#30/Food(Clone)"));
+		// With every empty slot taken (#4 to #24), no dish has anywhere to go: none moves, nothing fails.
+		string taken = "";
+		for (int i = 4; i <= 24; i++) taken += "new Canvas/Game/Pot/#" + i + "/Stone\n";
+		output = Play.Run(start + taken + "wait 8\nshow Canvas/Game/Pot\n");
+		Assert.DoesNotContain("MoveFood(Clone)", Play.Shown(output, "Canvas/Game/Pot"));
+	}
 }
