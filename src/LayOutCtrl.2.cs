@@ -64,8 +64,8 @@ public partial class LayOutCtrl : MonoBehaviour
 	}
     void ChoooseChops(int id)
     {//出现筷子
-        // This appends to chops and never clears it, yet the sprites always come from chops[0], so
-        // every later round still shows the first chop added.
+        // The list is cleared first, so chops[0] is the chop chosen for this round.
+        chops.Clear();
         chops.Add(GlobalData.Instance.m_Chop_Dic[id]);
         chopOne_One.GetComponent<Image>().sprite = chops[0].spr.spr;
         chopOne_Two.GetComponent<Image>().sprite = chops[0].spr.spr;

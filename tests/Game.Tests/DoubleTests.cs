@@ -129,6 +129,23 @@ public class DoubleTests
 	}
 
 	[Fact]
+	public void ASecondRoundShowsTheChopsticksChosenInBetween()
+	{
+		string data = Play.NewDataDir();
+		File.WriteAllText(Path.Combine(data, "Login.txt"), "1");
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "PVPUnlock\t1\nChops\t00000001\n");
+		string round = "call Canvas/Start MainStart.DefenPlay\ncall Canvas/Game LayOutCtrl.RedReady\ncall Canvas/Game LayOutCtrl.BlueReady\nwait 5.6\n"
+			+ "show Canvas/Game/ChopsticksOne/One\n";
+		string output = Play.Run("call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\n" + round
+			+ "call Canvas/UI UICtrl.DoublePauseBtn\ncall Canvas/UI UICtrl.ToMainStart\ncall Canvas/Start MainStart.PressChopsticks\nwait 0.1\n"
+			+ "click Canvas/Start/Chopsticks/MainScroll/Viewport/Content/1007\nwait 0.1\nclick Canvas/Start/Chopsticks/Intro/Background/Use\n"
+			+ "call Canvas/Start/Chopsticks CollectionCtrl.PressInfoClose\nwait 0.1\nset Canvas/Start/Chopsticks/Intro/Background Transform.localScale 0,0,0\n"
+			+ "call Canvas/Start MainStart.PressChopsticksReturn\nwait 0.1\nset Canvas/Start/Chopsticks/MenuImage Transform.localScale 0,0,0\nwait 0.1\n" + round, data);
+		Assert.Contains("sprite=1000spr ", Play.Shown(output, "Canvas/Game/ChopsticksOne/One"));
+		Assert.Contains("sprite=1007spr ", Play.Shown(output, "Canvas/Game/ChopsticksOne/One", 1));
+	}
+
+	[Fact]
 	public void PlayerTwoTurnsWhilePlayerOneEats()
 	{
 		// Player one aims at 10004 and grabs it, as in double-grab.txt; while the pair slides off
