@@ -1808,6 +1808,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 isGetHit = false;
                 isHit = false;
                 fire.gameObject.SetActive(false);
+                isPlayPart = false;
                 fight_Trans.gameObject.SetActive(false);
                 todoOther = false;
                 isPush_One = true;

@@ -98,6 +98,7 @@ public partial class LayOutCtrl
 				fight_pos_One = ChopsticksOne.transform.position;
 				fight_pos_Two = ChopsticksTwo.transform.position;
 				Fight_move = 0f;
+				Chop_Two_T = 0f;
 			}
 
 			// PingPong(Time.time * 8, 3) runs from 0 to 3, and Lerp clamps its factor to 1. The
@@ -121,16 +122,16 @@ public partial class LayOutCtrl
 					isGetDis = false;
 					isPlaySpark = true;
 				}
-				isPlayPart = false;
 			}
 			else
 			{
 				// The spark sound plays once after a burst, on the first frame the tips leave
-				// their targets.
+				// their targets, and the burst is rearmed for the next time they meet.
 				if (isPlaySpark== true)
 				{
 					m_AudioMgr.PlayDynamicAudioByName(MusicType.Spark);
 					isPlaySpark = false;
+					isPlayPart = false;
 
 				}
 			}

@@ -173,4 +173,15 @@ public class DoubleTests
 		output = Play.Run(start + taken + "wait 8\nshow Canvas/Game/Pot\n");
 		Assert.DoesNotContain("MoveFood(Clone)", Play.Shown(output, "Canvas/Game/Pot"));
 	}
+
+	[Fact]
+	public void TheDuelsFireBurstIsNotRestartedWhileTheTipsRestTogether()
+	{
+		// The last burst starts when the tips last meet, about 2.4 s after StartFight, and lives 5 s;
+		// restarted on every frame they rest, it would live on until 7.7 s.
+		string output = Play.Run(Until("double-clash.txt", "call Canvas/Fight/duijue AnimationEventMgr.StartFight")
+			+ "wait 7.3\nshow Canvas/Game/huoxing\nwait 0.25\nshow Canvas/Game/huoxing\n");
+		Assert.Contains("alive=True", Play.Shown(output, "Canvas/Game/huoxing"));
+		Assert.Contains("alive=False", Play.Shown(output, "Canvas/Game/huoxing", 1));
+	}
 }
