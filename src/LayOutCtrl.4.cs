@@ -356,10 +356,10 @@ public partial class LayOutCtrl : MonoBehaviour
             {
                 if (title_Dic[0].ID == 101 || title_Dic[0].ID == 102)
                 {
-                    // On titles 101 and 102, both counts use the second dish's probability over
+                    // On titles 101 and 102, each count uses its own dish's probability over
                     // fillingValue - 1. For example, fillingValue 10 with probability 0.3 gives
-                    // RoundToInt(2.7) = 3 for each.
-                    foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[1]].food_probability));
+                    // RoundToInt(2.7) = 3.
+                    foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[0]].food_probability));
                     foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[1]].food_probability));
                 }
                 else

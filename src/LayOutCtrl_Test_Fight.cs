@@ -398,8 +398,8 @@ public partial class LayOutCtrl
 					
 
 
-					// The face changes only when the bar value equals 0.9 exactly.
-					if (redDegreeBar.value == 0.9f)
+					// The pleased face shows once the bar reaches 0.9.
+					if (redDegreeBar.value >= 0.9f)
 					{
 						EmotionMy(deyiMy);
 					}
@@ -496,7 +496,7 @@ public partial class LayOutCtrl
 						}
 						DegreeBarCtrl(blueDegreeBar, TwoDegree);
 					}
-					if (blueDegreeBar.value == 0.9f)
+					if (blueDegreeBar.value >= 0.9f)
 					{
 						Emotion(deyi);
 					}
