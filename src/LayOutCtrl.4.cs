@@ -356,10 +356,10 @@ public partial class LayOutCtrl : MonoBehaviour
             {
                 if (title_Dic[0].ID == 101 || title_Dic[0].ID == 102)
                 {
-                    // On titles 101 and 102, both counts use the second dish's probability over
+                    // On titles 101 and 102, each count uses its own dish's probability over
                     // fillingValue - 1. For example, fillingValue 10 with probability 0.3 gives
-                    // RoundToInt(2.7) = 3 for each.
-                    foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[1]].food_probability));
+                    // RoundToInt(2.7) = 3.
+                    foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[0]].food_probability));
                     foodSelect.Add(Mathf.RoundToInt((fillingValue - 1) * GlobalData.Instance.m_Food_Dic[menuFood[1]].food_probability));
                 }
                 else
@@ -581,6 +581,12 @@ public partial class LayOutCtrl : MonoBehaviour
                                 targetGrid_List.Add(ranGrid);
                             }
                         }
+                        if (targetGrid_List.Count == 0)
+                        {
+                            selectTime = 0;
+                            getMove = false;
+                            return;
+                        }
                         targetGrid_Num = targetGrid_List[UnityEngine.Random.Range(0, targetGrid_List.Count)];
                         isGetMoveFood = true;
                     }
@@ -655,13 +661,13 @@ public partial class LayOutCtrl : MonoBehaviour
                         }
                     }
 
-                    // On arrival, the food image is reparented to the target slot. The target
-                    // takes over the old slot's draw order and name (the food ID) so later lookups
-                    // by name still work.
+                    // On arrival, the food image is reparented to the target slot, keeping its
+                    // local place so it is drawn on the new slot. The target takes over the old
+                    // slot's draw order and name (the food ID) so later lookups by name still work.
                     if (moveFoodClo.localPosition == m_foodItem[targetGrid_Num].localPosition)
                     {
                         moveFood_Trans.gameObject.SetActive(false);
-                        moveFood_Trans.GetChild(0).SetParent(m_foodItem[targetGrid_Num]);
+                        moveFood_Trans.GetChild(0).SetParent(m_foodItem[targetGrid_Num], false);
                         m_foodItem[targetGrid_Num].SetSiblingIndex(moveFood_Trans.GetSiblingIndex());
                         m_foodItem[targetGrid_Num].name = moveFood_Trans.name;
 

@@ -119,4 +119,69 @@ public class DoubleTests
 		Assert.Contains("active=False", Play.Shown(output, "Canvas/Game", 0));
 		Assert.Contains("sprite=img_0 ", Play.Shown(output, "Canvas/Game/BlueVictoryNum/Image0", 1));
 	}
+
+	// An example's commands up to and including the first line that starts with `last`.
+	static string Until(string example, string last)
+	{
+		string text = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "examples", example));
+		int at = text.IndexOf("\n" + last) + 1;
+		return text.Substring(0, text.IndexOf('\n', at) + 1);
+	}
+
+	[Fact]
+	public void ASecondRoundShowsTheChopsticksChosenInBetween()
+	{
+		string data = Play.NewDataDir();
+		File.WriteAllText(Path.Combine(data, "Login.txt"), "1");
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "PVPUnlock\t1\nChops\t00000001\n");
+		string round = "call Canvas/Start MainStart.DefenPlay\ncall Canvas/Game LayOutCtrl.RedReady\ncall Canvas/Game LayOutCtrl.BlueReady\nwait 5.6\n"
+			+ "show Canvas/Game/ChopsticksOne/One\n";
+		string output = Play.Run("call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\n" + round
+			+ "call Canvas/UI UICtrl.DoublePauseBtn\ncall Canvas/UI UICtrl.ToMainStart\ncall Canvas/Start MainStart.PressChopsticks\nwait 0.1\n"
+			+ "click Canvas/Start/Chopsticks/MainScroll/Viewport/Content/1007\nwait 0.1\nclick Canvas/Start/Chopsticks/Intro/Background/Use\n"
+			+ "call Canvas/Start/Chopsticks CollectionCtrl.PressInfoClose\nwait 0.1\nset Canvas/Start/Chopsticks/Intro/Background Transform.localScale 0,0,0\n"
+			+ "call Canvas/Start MainStart.PressChopsticksReturn\nwait 0.1\nset Canvas/Start/Chopsticks/MenuImage Transform.localScale 0,0,0\nwait 0.1\n" + round, data);
+		Assert.Contains("sprite=1000spr ", Play.Shown(output, "Canvas/Game/ChopsticksOne/One"));
+		Assert.Contains("sprite=1007spr ", Play.Shown(output, "Canvas/Game/ChopsticksOne/One", 1));
+	}
+
+	[Fact]
+	public void PlayerTwoTurnsWhilePlayerOneEats()
+	{
+		// Player one aims at 10004 and grabs it, as in double-grab.txt; while the pair slides off
+		// with the dish, player two holds A for 15 frames: 15° clockwise from 180.
+		string output = Play.Run(Until("double-grab.txt", "wait 5.6")
+			+ "down Canvas/Game/WASD/ButtonD\nwait 1.567\nup Canvas/Game/WASD/ButtonD\nwait 1\n"
+			+ "down Canvas/Game/WASD/ButtonW\nwait 0.367\nup Canvas/Game/WASD/ButtonW\nwait 0.5\nshow Canvas/Game/ChopsticksOne/iTems\n"
+			+ "down Canvas/Game/2PWASD/ButtonA\nwait 0.25\nup Canvas/Game/2PWASD/ButtonA\nshow Canvas/Game/ChopsticksTwo\n");
+		Assert.Contains("sprite=100041 ", Play.Shown(output, "Canvas/Game/ChopsticksOne/iTems"));
+		Assert.Contains("rot=(0, 0, 165)", Play.Shown(output, "Canvas/Game/ChopsticksTwo"));
+	}
+
+	[Fact]
+	public void ADriftingDishLandsOnItsNewSlotAndOneWithNoFreeNeighbourStays()
+	{
+		// 13 s after the serving one 10000 has drifted from (69, 171) to the empty slot right of it.
+		string start = Until("double-grab.txt", "wait 5.6");
+		string output = Play.Run(start + "wait 13\nshow Canvas/Game/Pot/#29\nshow Canvas/Game/Pot/#30\nshow Canvas/Game/Pot/#30/Food(Clone)\n");
+		Assert.Contains("active=False inHierarchy=False pos=(69, 171, 0)", Play.Shown(output, "Canvas/Game/Pot/#29"));
+		Assert.Contains("world=(149, 171, 100)", Play.Shown(output, "Canvas/Game/Pot/#30"));
+		Assert.Contains("pos=(0, 0, 0) world=(149, 171, 100)", Play.Shown(output, "Canvas/Game/Pot/#30/Food(Clone)"));
+		// With every empty slot taken (#4 to #24), no dish has anywhere to go: none moves, nothing fails.
+		string taken = "";
+		for (int i = 4; i <= 24; i++) taken += "new Canvas/Game/Pot/#" + i + "/Stone\n";
+		output = Play.Run(start + taken + "wait 8\nshow Canvas/Game/Pot\n");
+		Assert.DoesNotContain("MoveFood(Clone)", Play.Shown(output, "Canvas/Game/Pot"));
+	}
+
+	[Fact]
+	public void TheDuelsFireBurstIsNotRestartedWhileTheTipsRestTogether()
+	{
+		// The last burst starts when the tips last meet, about 2.4 s after StartFight, and lives 5 s;
+		// restarted on every frame they rest, it would live on until 7.7 s.
+		string output = Play.Run(Until("double-clash.txt", "call Canvas/Fight/duijue AnimationEventMgr.StartFight")
+			+ "wait 7.3\nshow Canvas/Game/huoxing\nwait 0.25\nshow Canvas/Game/huoxing\n");
+		Assert.Contains("alive=True", Play.Shown(output, "Canvas/Game/huoxing"));
+		Assert.Contains("alive=False", Play.Shown(output, "Canvas/Game/huoxing", 1));
+	}
 }
