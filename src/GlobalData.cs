@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 
 public class GlobalData
@@ -699,10 +700,10 @@ public class GlobalData
 				{
 					node.spr = m_ChopSpr_Dic[node.ID];
 				}
-				node.speed = float.Parse(strTempArr[i][3]);
-				node.pick = float.Parse(strTempArr[i][4]);
+				node.speed = float.Parse(strTempArr[i][3], CultureInfo.InvariantCulture);
+				node.pick = float.Parse(strTempArr[i][4], CultureInfo.InvariantCulture);
 				node.beat = int.Parse(strTempArr[i][5]);
-				node.fightBonus = float.Parse(strTempArr[i][6]);
+				node.fightBonus = float.Parse(strTempArr[i][6], CultureInfo.InvariantCulture);
 				node.gold = int.Parse(strTempArr[i][7]);
 				node.description_CN = strTempArr[i][8];
 				node.description_EN = strTempArr[i][9];
@@ -742,19 +743,19 @@ public class GlobalData
 				return;
 			}
 			//AI每次上菜时间
-			m_SettingInfo.Fight_Time = float.Parse(strTempArr[0][0]);
+			m_SettingInfo.Fight_Time = float.Parse(strTempArr[0][0], CultureInfo.InvariantCulture);
 			//食材出现时间
-			m_SettingInfo.Food_Time = float.Parse(strTempArr[0][1]);
+			m_SettingInfo.Food_Time = float.Parse(strTempArr[0][1], CultureInfo.InvariantCulture);
 			//网格数量
 			m_SettingInfo.GridNum = int.Parse(strTempArr[0][2]);
 			//金币
 			m_SettingInfo.Gold = int.Parse(strTempArr[0][3]);
 			//难度
-			m_SettingInfo.Difficulty = float.Parse(strTempArr[0][4]);
+			m_SettingInfo.Difficulty = float.Parse(strTempArr[0][4], CultureInfo.InvariantCulture);
 			//筷子速度调节
-			m_SettingInfo.AIspeed = float.Parse(strTempArr[0][5]);
+			m_SettingInfo.AIspeed = float.Parse(strTempArr[0][5], CultureInfo.InvariantCulture);
 			//AI食材概率受玩家影响增量
-			m_SettingInfo.AIprobability = float.Parse(strTempArr[0][6]);
+			m_SettingInfo.AIprobability = float.Parse(strTempArr[0][6], CultureInfo.InvariantCulture);
 			//胜利时获得的积分
 			m_SettingInfo.Integral_Win = int.Parse(strTempArr[0][7]);
 			//失败时获得的积分
@@ -767,7 +768,7 @@ public class GlobalData
 			//菜单下限
 			m_SettingInfo.Serving_Min = int.Parse(strTempArr[0][11]);
 			//菜单刷新时间
-			m_SettingInfo.Serving_Time = float.Parse(strTempArr[0][12]);
+			m_SettingInfo.Serving_Time = float.Parse(strTempArr[0][12], CultureInfo.InvariantCulture);
 
 			m_SettingInfo.AD_gold = int.Parse(strTempArr[0][13]);
 
@@ -839,8 +840,8 @@ public class GlobalData
 				node.kingof = m_king_of_Food_Dic[int.Parse(strTempArr[i][6])];
 				node.kindCreate = int.Parse(strTempArr[i][7]);
 				node.missSp = int.Parse(strTempArr[i][8]);
-				node.moveSpeed = float.Parse(strTempArr[i][9]);
-				node.pickSpeed = float.Parse(strTempArr[i][10]);
+				node.moveSpeed = float.Parse(strTempArr[i][9], CultureInfo.InvariantCulture);
+				node.pickSpeed = float.Parse(strTempArr[i][10], CultureInfo.InvariantCulture);
 				
 				node.gold = int.Parse(strTempArr[i][11]);
 				node.description_CN = strTempArr[i][12];
@@ -906,7 +907,7 @@ public class GlobalData
 				node.title_ID = int.Parse(strTempArr[i][7]);
 
 				node.food_Rare = int.Parse(strTempArr[i][8]);
-				node.food_probability = float.Parse(strTempArr[i][9]);
+				node.food_probability = float.Parse(strTempArr[i][9], CultureInfo.InvariantCulture);
 				node.ko_food = m_king_of_Food_Dic[int.Parse(strTempArr[i][10])];
 
 				node.money_buy = int.Parse(strTempArr[i][11]);
@@ -947,8 +948,8 @@ public class GlobalData
 				// sprites.
 				node.title_Spr = m_Title_Spr_Dic[node.ID];
 				node.taste = m_Taste_Dic[int.Parse(strTempArr[i][2])];
-				node.fill = float.Parse(strTempArr[i][3]);
-				node.fillChange = float.Parse(strTempArr[i][4]);
+				node.fill = float.Parse(strTempArr[i][3], CultureInfo.InvariantCulture);
+				node.fillChange = float.Parse(strTempArr[i][4], CultureInfo.InvariantCulture);
 
 				node.advantageGrid.Add(int.Parse(strTempArr[i][5]));
 				node.advantageGrid.Add(int.Parse(strTempArr[i][6]));
@@ -1004,17 +1005,17 @@ public class GlobalData
 				Level node = new Level();
 				node.ID = int.Parse(strTempArr[i][0]);
 				node.difficulty = int.Parse(strTempArr[i][1]);
-				node.advantageRatio = float.Parse(strTempArr[i][2]);
+				node.advantageRatio = float.Parse(strTempArr[i][2], CultureInfo.InvariantCulture);
 				node.servingCount = int.Parse(strTempArr[i][3]);
 				node.rival_ID = int.Parse(strTempArr[i][4]);
 				node.title_ID = int.Parse(strTempArr[i][5]);
 				node.chop_ID = int.Parse(strTempArr[i][6]);
-				node.chopSpeed = float.Parse(strTempArr[i][7]);
+				node.chopSpeed = float.Parse(strTempArr[i][7], CultureInfo.InvariantCulture);
 				node.foodMoveChance = int.Parse(strTempArr[i][8]);
-				node.chopPickSpeed = float.Parse(strTempArr[i][9]);
-				node.chopPickSpeed_Offset = float.Parse(strTempArr[i][10]);
+				node.chopPickSpeed = float.Parse(strTempArr[i][9], CultureInfo.InvariantCulture);
+				node.chopPickSpeed_Offset = float.Parse(strTempArr[i][10], CultureInfo.InvariantCulture);
 				
-				node.fightClick = float.Parse(strTempArr[i][11]);
+				node.fightClick = float.Parse(strTempArr[i][11], CultureInfo.InvariantCulture);
 				node.fightClick_Empty = int.Parse(strTempArr[i][12]);
 				node.miss = int.Parse(strTempArr[i][13]);
 				node.spFoodCount = int.Parse(strTempArr[i][14]);

@@ -14,7 +14,7 @@ public static class Play
 		return dir;
 	}
 
-	public static string Run(string script, string dataDir = null)
+	public static string Run(string script, string dataDir = null, string locale = null)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
 		{
@@ -26,6 +26,7 @@ public static class Play
 		};
 		start.Environment["GAME_DATA_DIR"] = dataDir ?? NewDataDir();
 		start.Environment["GAME_SEED"] = "7";
+		if (locale != null) start.Environment["LC_ALL"] = locale;
 		using (Process p = Process.Start(start))
 		{
 			p.StandardInput.Write(script);
