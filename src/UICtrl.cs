@@ -887,19 +887,21 @@ public class UICtrl : MonoBehaviour
                     GlobalData.Instance.SaveAvatarLevel();
                     avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level];
 
-                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
-                      GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level);
+                    // Level 9, the cap, has no requirement: as in the cap branch below, the bar
+                    // ends full and the text shows the raw exp.
+                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
+                      GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level) : 1;
 
                     // After a level-up the slider first fills to 1, then runs to the new fraction.
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Plus = 1;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = lol;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Plus = true;
 
-                    // After a level-up the text shows 0 over the new requirement rather than the
-                    // carried-over exp.
-                    expText_Avatar.text = string.Format("{0}/{1}",
+                    // After a level-up below the cap the text shows 0 over the new requirement
+                    // rather than the carried-over exp.
+                    expText_Avatar.text = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? string.Format("{0}/{1}",
                         0,
-                       GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level));
+                       GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level)) : GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp.ToString();
                 }
                 else
                 {
@@ -994,9 +996,10 @@ public class UICtrl : MonoBehaviour
             int count = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp -
                 GlobalData.Instance.m_AI_Dic[curAvatarId].loseExp;
 
+            // At level 9, the cap, the bar starts full.
             expText_Avatar.transform.parent.GetComponent<SliderCtrl>().expSlider.value =
-                GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
-                GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level);
+                GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
+                GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level) : 1;
 
             if (GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level > 1)
             {
@@ -1028,14 +1031,15 @@ public class UICtrl : MonoBehaviour
                     GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp = count;
                     GlobalData.Instance.SaveAvatarExp();
 
-                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
-                      GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level);
+                    // At level 9, the cap, there is no requirement: a full bar and the raw exp.
+                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
+                      GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level) : 1;
 
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = lol;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Normal = true;
-                    expText_Avatar.text = string.Format("{0}/{1}",
+                    expText_Avatar.text = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? string.Format("{0}/{1}",
                        GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp,
-                        GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level));
+                        GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level)) : GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp.ToString();
                     avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level];
                 }
             }

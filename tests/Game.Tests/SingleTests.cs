@@ -194,4 +194,41 @@ public class SingleTests
 		Assert.Contains("active=False", Play.Shown(output, "Canvas/UI", 1));
 		Assert.Contains("active=True", Play.Shown(output, "Canvas/Single/Match", 1));
 	}
+
+	// A later start from a prepared save, straight into a round: its Match panel's clip ends.
+	static string Round(string prefs, string script)
+	{
+		string data = Play.NewDataDir();
+		File.WriteAllText(Path.Combine(data, "Login.txt"), "1");
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), prefs);
+		return Play.Run("call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\nwait 0.1\n"
+			+ "call Canvas/Start MainStart.SinglePlay\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n" + script, data);
+	}
+
+	// Doing nothing, the player loses the round: the rival eats until its bar is full.
+	const string Lose = "wait 200\n";
+	const string Exp = "show Canvas/UI/SingleGameover/Exp/ExpNum\nshow Canvas/UI/SingleGameover/Exp/Slider\n";
+
+	[Fact]
+	public void AtTheCapLevel9TheExpBarIsFullAndTheExpShownRaw()
+	{
+		// Character 5004 is full at 100, the fullness the debug button gives. Its Fight row: a win
+		// +30, a loss -10, level 8 needs 450. A win from 440 reaches level 9 with 20, a loss leaves
+		// 10; level 9 has no requirement, so neither shows over one.
+		string output = Round("curUsingAvatar\t5004\navatarInfo\t100010000000\n5004avatarLevel\t8\n5004avatarExp\t440\n",
+			"wait 12\ncall Canvas/Single SingleMgr.WinTest\nwait 5\nshow Canvas/UI/SingleGameover\n" + Exp
+			+ "call Canvas/UI UICtrl.ContinueGame\nwait 0.5\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n" + Lose
+			+ "show Canvas/UI/SingleGameover\n" + Exp);
+		Assert.Contains("WinBack, LoseBack(off)", Play.Shown(output, "Canvas/UI/SingleGameover"));
+		Assert.Contains("text=\"20\"", Play.Shown(output, "Canvas/UI/SingleGameover/Exp/ExpNum"));
+		Assert.Equal("1", Get(Play.Shown(output, "Canvas/UI/SingleGameover/Exp/Slider"), "value"));
+		Assert.Contains("WinBack(off), LoseBack,", Play.Shown(output, "Canvas/UI/SingleGameover", 1));
+		Assert.Contains("text=\"10\"", Play.Shown(output, "Canvas/UI/SingleGameover/Exp/ExpNum", 1));
+		Assert.Equal("1", Get(Play.Shown(output, "Canvas/UI/SingleGameover/Exp/Slider", 1), "value"));
+
+		// A loss at level 9 with no exp goes back to level 8: the bar starts full and falls to 440/450.
+		string down = Round("5000avatarLevel\t9\n5000avatarExp\t0\n", Lose + Exp);
+		Assert.Contains("text=\"440/450\"", Play.Shown(down, "Canvas/UI/SingleGameover/Exp/ExpNum"));
+		Assert.Equal(440f / 450, float.Parse(Get(Play.Shown(down, "Canvas/UI/SingleGameover/Exp/Slider"), "value")), 5);
+	}
 }
