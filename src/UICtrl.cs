@@ -1201,11 +1201,13 @@ public class UICtrl : MonoBehaviour
     {
         m_AudioMgr.PlayDynamicAudioByName(MusicType.Click);
 
+        // The keep-streak ad count starts again however the screen is left.
+        adsCount = 0;
+
         // Game state is reset only if the match was paused. Each mode clears its own pause flags
         // and restores timeScale to 1.
         if (m_SingleMgr.isPause)
         {
-            adsCount = 0;
             m_AudioMgr.PlayDynamicAudioByName(MusicType.Click);
             m_SingleMgr.todoOther = false;
             m_SingleMgr.ResetWhenBackToMain();

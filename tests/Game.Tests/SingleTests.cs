@@ -231,4 +231,19 @@ public class SingleTests
 		Assert.Contains("text=\"440/450\"", Play.Shown(down, "Canvas/UI/SingleGameover/Exp/ExpNum"));
 		Assert.Equal(440f / 450, float.Parse(Get(Play.Shown(down, "Canvas/UI/SingleGameover/Exp/Slider"), "value")), 5);
 	}
+
+	[Fact]
+	public void AfterThreeKeepStreakVideosTheResultsBackToTheMenuOffersTheVideoAgain()
+	{
+		string video = "call Canvas/UI UICtrl.PressStartViewAds\ncall Canvas/UI UICtrl.ShowVideo\ncall Canvas/UI UICtrl.PrtessAdsResultReturn\n"
+			+ "wait 0.5\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n";
+		string lost = Lose + "show Canvas/UI/SingleGameover\n";
+		string output = Round("", lost + video + lost + video + lost + video + lost
+			+ "call Canvas/UI UICtrl.ToMainStart\nwait 0.1\ncall Canvas/Start MainStart.SinglePlay\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n" + lost);
+		for (int n = 0; n < 3; n++) Assert.Contains("LoseBack, Continue(off), Restart, ViewAdsBtn,", Play.Shown(output, "Canvas/UI/SingleGameover", n));
+		Assert.Contains("RestartAds, ", Play.Shown(output, "Canvas/UI/SingleGameover", 3));
+		Assert.Contains("ViewAdsBtn(off)", Play.Shown(output, "Canvas/UI/SingleGameover", 3));
+		Assert.Contains("RestartAds(off)", Play.Shown(output, "Canvas/UI/SingleGameover", 4));
+		Assert.Contains("LoseBack, Continue(off), Restart, ViewAdsBtn,", Play.Shown(output, "Canvas/UI/SingleGameover", 4));
+	}
 }
