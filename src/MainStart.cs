@@ -379,13 +379,12 @@ public class MainStart : MonoBehaviour
 
         waveDownTwo.Translate(Vector3.right * Time.deltaTime * speedTwo);
         waveDownTwo1.Translate(Vector3.right * Time.deltaTime * speedTwo);
-        // Set two is compared against set one's distance while its reset uses distanceTwoX.
-        // Changing one of these without the other moves where set two wraps.
-        if (waveDownTwo.localPosition.x <= -distanceOneX)
+        // Set two wraps at its own distance, distanceTwoX, the one its reset adds back.
+        if (waveDownTwo.localPosition.x <= -distanceTwoX)
         {
             waveDownTwo.localPosition = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f) + (waveDownTwo.localPosition.x + distanceTwoX), -(667f - waveDownTwoWidthHalf), 0f);
         }
-        if (waveDownTwo1.localPosition.x <= -distanceOneX)
+        if (waveDownTwo1.localPosition.x <= -distanceTwoX)
         {
             waveDownTwo1.localPosition = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f) + (waveDownTwo1.localPosition.x + distanceTwoX), -(667f - waveDownTwoWidthHalf), 0f);
         }
@@ -403,11 +402,11 @@ public class MainStart : MonoBehaviour
 
         waveUpTwo.Translate(Vector3.left * Time.deltaTime * speedTwo);
         waveUpTwo1.Translate(Vector3.left * Time.deltaTime * speedTwo);
-        if (waveUpTwo.localPosition.x <= -distanceOneX)
+        if (waveUpTwo.localPosition.x <= -distanceTwoX)
         {
             waveUpTwo.localPosition = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f) + (waveUpTwo.localPosition.x + distanceTwoX), 667f - waveDownTwoWidthHalf, 0f);
         }
-        if (waveUpTwo1.localPosition.x <= -distanceOneX)
+        if (waveUpTwo1.localPosition.x <= -distanceTwoX)
         {
             waveUpTwo1.localPosition = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f) + (waveUpTwo1.localPosition.x + distanceTwoX), 667f - waveDownTwoWidthHalf, 0f);
         }
