@@ -119,7 +119,7 @@ public class UnlockWindowCtrl : MonoBehaviour {
     public void WindowClose()
     {
         tweenCtrl = TweenCtrl.endTween;
-        if (transform.parent.CompareTag("Menu") || transform.parent.CompareTag("Theme") || transform.parent.CompareTag("Chopsticks"))
+        if (transform.parent.CompareTag("Menu") || transform.parent.CompareTag("Theme") || transform.parent.CompareTag("Chopsticks") || transform.parent.CompareTag("Rival"))
         {
             m_AudioMgr.PlayDynamicAudioByName(MusicType.Click);
         }
