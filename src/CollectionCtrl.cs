@@ -1066,15 +1066,15 @@ public class CollectionCtrl : MonoBehaviour{
                         class_Txt.text = string.Format("饱食度：{0}\n煮熟时间：{1}\n耐久度：{2}",
                         GetStatus("degree", GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].Feed_degree), GetStatus("cook", GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].cooked_Time), GetStatus("cookbad", GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].cooked_bad_Time));
 
-                        // This path picks the rarity marker from food_Rare (2, 3 and 4 map to
-                        // Rare1, Rare2 and Rare3), while Start and PressInfo use food_Level.
-                        if (GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].food_Rare == 2) {
+                        // The rarity marker follows food_Level, as in Start and PressInfo: 1, 2 and
+                        // 3 map to Rare1, Rare2 and Rare3.
+                        if (GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].food_Level == 1) {
                             currentPress.transform.Find("Rare1").gameObject.SetActive(true);
                         }
-                        else if (GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].food_Rare == 3) {
+                        else if (GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].food_Level == 2) {
                             currentPress.transform.Find("Rare2").gameObject.SetActive(true);
                         }
-                        else if (GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].food_Rare == 4) {
+                        else if (GlobalData.Instance.m_Food_Dic[int.Parse(currentPress.name)].food_Level == 3) {
                             currentPress.transform.Find("Rare3").gameObject.SetActive(true);
                         }
 
