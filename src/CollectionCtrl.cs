@@ -484,7 +484,7 @@ public class CollectionCtrl : MonoBehaviour{
                     unlocktweenWindow.SetTrigger("Close");
                     if (unlockBackground.localScale == Vector3.zero) {
                         unlockBackground.localScale = Vector3.one;
-                        tweenCtrl = TweenCtrl.idle;
+                        unlockTweenCtrl = UnlockTweenCtrl.idle;
                         unlock.gameObject.SetActive(false);
 
                         backGround.SetAsFirstSibling();
@@ -506,7 +506,7 @@ public class CollectionCtrl : MonoBehaviour{
                     adstweenWindow.SetTrigger("Close");
                     if (viewAdsBackground.localScale == Vector3.zero) {
                         viewAdsBackground.localScale = Vector3.one;
-                        tweenCtrl = TweenCtrl.idle;
+                        adsTweenCtrl = AdsTweenCtrl.idle;
                         viewAds.gameObject.SetActive(false);
 
                         // The ads popup can sit on top of the unlock dialog. Moving the backdrop
