@@ -28,9 +28,9 @@ public class CanvasMgr : MonoBehaviour
     {
         if(GlobalData.Instance.isDailyAds)
         {
-            // The reset happens once the current day of the month differs from the saved
-            // "todayDate" value. The new state is then saved right away.
-            if (System.DateTime.Now.Day != PlayerPrefs.GetInt("todayDate"))
+            // The reset happens once today's day number (days since year 1) differs from the
+            // saved "todayDate" value. The new state is then saved right away.
+            if ((int)(System.DateTime.Today.Ticks / System.TimeSpan.TicksPerDay) != PlayerPrefs.GetInt("todayDate"))
             {
                 GlobalData.Instance.dailyAdsCount = 0;
                 GlobalData.Instance.isDailyAds = false;

@@ -618,8 +618,8 @@ public class GlobalData
 
 		public void DailyAds()
 		{
-			// The counter caps at 2; on reaching 2 the flag is set and the current day is saved,
-			// so SaveplayerInfo runs twice on that call.
+			// The counter caps at 2; on reaching 2 the flag is set and the current day's number
+			// (days since year 1) is saved, so SaveplayerInfo runs twice on that call.
 			if(dailyAdsCount < 2)
 			{
 				dailyAdsCount ++;
@@ -627,7 +627,7 @@ public class GlobalData
 				if(dailyAdsCount == 2)
 				{
 					isDailyAds = true;
-					todayDate = DateTime.Now.Day;
+					todayDate = (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
 					this.SaveplayerInfo();
 				}
 			}
