@@ -2319,6 +2319,8 @@ public class UICtrl : MonoBehaviour
         pointNumber3.gameObject.SetActive(false);
         victoryNumber0.gameObject.SetActive(false);
         victoryNumber1.gameObject.SetActive(false);
+        redVicNum1.gameObject.SetActive(false);
+        blueVicNum1.gameObject.SetActive(false);
     }
 
     #endregion---结算界面字典和数字图片交换功能（单人游戏）---
