@@ -16,6 +16,21 @@ public class SingleTests
 		return Regex.Split(lines.Single(l => l.StartsWith(id + "&&")), "&&");
 	}
 
+	// A copy of a table in the data folder, which the game reads in place of its own, with one field
+	// of some rows changed.
+	static void Table(string data, string table, int field, params (int id, string value)[] rows)
+	{
+		string[] lines = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Settings", table + ".txt")).Split("\r\n");
+		foreach ((int id, string value) in rows)
+		{
+			int at = Array.FindIndex(lines, l => l.StartsWith(id + "&&"));
+			string[] fields = Regex.Split(lines[at], "&&");
+			fields[field] = value;
+			lines[at] = string.Join("&&", fields);
+		}
+		File.WriteAllText(Path.Combine(data, table + ".txt"), string.Join("\r\n", lines));
+	}
+
 	static string[] Settings()
 	{
 		return Regex.Split(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Settings", "Settings.txt")), "&&");
@@ -196,9 +211,9 @@ public class SingleTests
 	}
 
 	// A later start from a prepared save, straight into a round: its Match panel's clip ends.
-	static string Round(string prefs, string script)
+	static string Round(string prefs, string script, string data = null)
 	{
-		string data = Play.NewDataDir();
+		data = data ?? Play.NewDataDir();
 		File.WriteAllText(Path.Combine(data, "Login.txt"), "1");
 		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), prefs);
 		return Play.Run("call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\nwait 0.1\n"
@@ -245,5 +260,44 @@ public class SingleTests
 		Assert.Contains("ViewAdsBtn(off)", Play.Shown(output, "Canvas/UI/SingleGameover", 3));
 		Assert.Contains("RestartAds(off)", Play.Shown(output, "Canvas/UI/SingleGameover", 4));
 		Assert.Contains("LoseBack, Continue(off), Restart, ViewAdsBtn,", Play.Shown(output, "Canvas/UI/SingleGameover", 4));
+	}
+
+	[Fact]
+	public void AMissingRivalAimsAtACellBesideItsDishNotDownTheMiddle()
+	{
+		// The player does nothing, so the first empty grab is the rival's: its tip ends 150 past the
+		// pot's centre along its aim, which points at a cell next to the dish it went for.
+		string output = Round("", "wait 48\nshow Canvas/Single/Miss(Clone)\n");
+		float x = float.Parse(Regex.Match(Play.Shown(output, "Canvas/Single/Miss(Clone)"), " pos=\\(([-\\d.]+)").Groups[1].Value);
+		Assert.True(Math.Abs(x) > 10, "the rival's empty grab went down the middle: x = " + x);
+	}
+
+	[Fact]
+	public void ADriftedDishIsDrawnOnItsNewGridAndOneWithNoFreeNeighbourStays()
+	{
+		// The first dish to drift, a 10004, has reached (69, 171): its image sits on that grid.
+		string output = Round("", "wait 27\nshow Canvas/Single/Pot/#79\nshow Canvas/Single/Pot/#79/Food(Clone)\n");
+		Assert.Contains("world=(69, 171, 100)", Play.Shown(output, "Canvas/Single/Pot/#79"));
+		Assert.Contains("pos=(0, 0, 0) world=(69, 171, 100)", Play.Shown(output, "Canvas/Single/Pot/#79/Food(Clone)"));
+		// Half the pot filled: 36 s in, the dish picked to drift has every neighbour taken. It stays,
+		// and nothing fails.
+		string data = Play.NewDataDir();
+		Table(data, "Title", 3, (100, "0.5"));
+		output = Round("", "wait 40\nshow Canvas/Single/Pot\n", data);
+		Assert.DoesNotContain("MoveFood(Clone)", Play.Shown(output, "Canvas/Single/Pot"));
+	}
+
+	[Fact]
+	public void EachDishOfASeasonedServingOnTheTomatoPotCountsByItsOwnProbability()
+	{
+		// Only theme 101 unlocked, so level 601, here with a seasoning in every serving. The counts
+		// take one slot less than the 11 filled: 10 × 0.43 ≈ 4 of the first dish, 10002, and
+		// 10 × 0.27 ≈ 3 of the second, 10001; the seasoning fills the rest.
+		string data = Play.NewDataDir();
+		Table(data, "Food", 9, (10001, "0.27"), (10002, "0.43"));
+		Table(data, "Level", 14, (601, "3"));
+		string pot = Play.Shown(Round("Titles\t010\n", "wait 7.5\nshow Canvas/Single/Pot\n", data), "Canvas/Single/Pot");
+		Assert.Equal(4, Regex.Matches(pot, " 10002[,\\n]").Count);
+		Assert.Equal(3, Regex.Matches(pot, " 10001[,\\n]").Count);
 	}
 }
