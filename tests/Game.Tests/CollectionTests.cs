@@ -9,7 +9,7 @@ using Xunit;
 // from the prepared data folder of the examples (straight to the menu, 600 gold, 60 points).
 public class CollectionTests
 {
-	const string ToMenu = "call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\nwait 0.1\n";
+	const string ToMenu = Play.LaterStart;
 
 	static string Prepared(string prefs = null)
 	{

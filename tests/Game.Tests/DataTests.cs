@@ -92,12 +92,9 @@ public class DataTests
 	[Fact]
 	public void UnderACommaDecimalLocaleTheTablesDecimalsReadAsWritten()
 	{
-		string dir = Play.NewDataDir();
-		File.WriteAllText(Path.Combine(dir, "Login.txt"), "1");
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.txt"), "Chops\t10100000\n");
-		string output = Play.Run("call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\nwait 0.1\n"
+		string output = Play.Run(Play.LaterStart
 			+ "call Canvas/Start MainStart.PressChopsticks\nwait 0.1\nclick Canvas/Start/Chopsticks/MainScroll/Viewport/Content/1002\nwait 0.1\n"
-			+ "show Canvas/Start/Chopsticks/Intro/Background/ClassText\n", dir, "de_DE.UTF-8");
+			+ "show Canvas/Start/Chopsticks/Intro/Background/ClassText\n", Play.Saved("Chops\t10100000\n"), "de_DE.UTF-8");
 		// The duel bonus of 1002 as the table has it ("0.004"), shown as a percentage in the locale's own format.
 		string bonus = (Loaded(Play.NewDataDir()).m_Chop_Dic[1002].fightBonus * 100).ToString(CultureInfo.GetCultureInfo("de-DE"));
 		Assert.Contains("对决加成：+" + bonus + "%", Play.Shown(output, "Canvas/Start/Chopsticks/Intro/Background/ClassText"));

@@ -32,9 +32,7 @@ public class DoubleTests
 	[Fact]
 	public void TheRollDrawsOnlyUnlockedCharactersAndChopsticks()
 	{
-		string data = Play.NewDataDir();
-		File.WriteAllText(Path.Combine(data, "Login.txt"), "1");
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "PVPUnlock\t1\nAIs\t010000000001\nChops\t00000001\n");
+		string data = Play.Saved("PVPUnlock\t1\nAIs\t010000000001\nChops\t00000001\n");
 		string output = Play.Run("call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\n"
 			+ "call Canvas/Start MainStart.DefenPlay\nwait 0.1\ncall Canvas/Game LayOutCtrl.StartRedRivalInvoke\n"
 			+ "call Canvas/Game LayOutCtrl.StartBlueRivalInvoke\nwait 2.1\nshow Canvas/Game/Match/Red/Name\nshow Canvas/Game/Match/Red/Avatar\n"
@@ -131,9 +129,7 @@ public class DoubleTests
 	[Fact]
 	public void ASecondRoundShowsTheChopsticksChosenInBetween()
 	{
-		string data = Play.NewDataDir();
-		File.WriteAllText(Path.Combine(data, "Login.txt"), "1");
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "PVPUnlock\t1\nChops\t00000001\n");
+		string data = Play.Saved("PVPUnlock\t1\nChops\t00000001\n");
 		string round = "call Canvas/Start MainStart.DefenPlay\ncall Canvas/Game LayOutCtrl.RedReady\ncall Canvas/Game LayOutCtrl.BlueReady\nwait 5.6\n"
 			+ "show Canvas/Game/ChopsticksOne/One\n";
 		string output = Play.Run("call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\n" + round

@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
 	// A later start: the loading ends and, past the first run, the menu opens.
-	const string Restart = "call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\nwait 0.1\n";
+	const string Restart = Play.LaterStart;
 
 	static string Saved(string dataDir, string key)
 	{
@@ -20,10 +20,7 @@ public class MenuTests
 
 	static string Menu(int gold, int points, string script)
 	{
-		string data = Play.NewDataDir();
-		File.WriteAllText(Path.Combine(data, "Login.txt"), "1");
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "Glods\t" + gold + "\nintegrals\t" + points + "\n");
-		return Play.Run(Restart + script, data);
+		return Play.Run(Restart + script, Play.Saved("Glods\t" + gold + "\nintegrals\t" + points + "\n"));
 	}
 
 	[Fact]

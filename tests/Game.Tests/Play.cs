@@ -14,6 +14,18 @@ public static class Play
 		return dir;
 	}
 
+	// A later start, the first-run guide done: the loading screen, then the main menu.
+	public const string LaterStart = "call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\nwait 0.1\n";
+
+	// The data folder of a later start, with these PlayerPrefs saved.
+	public static string Saved(string prefs)
+	{
+		string dir = NewDataDir();
+		File.WriteAllText(Path.Combine(dir, "Login.txt"), "1");
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.txt"), prefs);
+		return dir;
+	}
+
 	public static string Run(string script, string dataDir = null, string locale = null)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))

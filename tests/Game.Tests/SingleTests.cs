@@ -210,14 +210,10 @@ public class SingleTests
 		Assert.Contains("active=True", Play.Shown(output, "Canvas/Single/Match", 1));
 	}
 
-	// A later start from a prepared save, straight into a round: its Match panel's clip ends.
-	static string Round(string prefs, string script, string data = null)
+	// A later start from a prepared data folder, straight into a round: its Match panel's clip ends.
+	static string Round(string data, string script)
 	{
-		data = data ?? Play.NewDataDir();
-		File.WriteAllText(Path.Combine(data, "Login.txt"), "1");
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), prefs);
-		return Play.Run("call Canvas/Loading LoadingMgr.AnimaOver\nwait 1\ncall Canvas/Loading LoadingMgr.changeToStart\nwait 0.1\n"
-			+ "call Canvas/Start MainStart.SinglePlay\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n" + script, data);
+		return Play.Run(Play.LaterStart + "call Canvas/Start MainStart.SinglePlay\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n" + script, data);
 	}
 
 	// Doing nothing, the player loses the round: the rival eats until its bar is full.
@@ -230,7 +226,7 @@ public class SingleTests
 		// Character 5004 is full at 100, the fullness the debug button gives. Its Fight row: a win
 		// +30, a loss -10, level 8 needs 450. A win from 440 reaches level 9 with 20, a loss leaves
 		// 10; level 9 has no requirement, so neither shows over one.
-		string output = Round("curUsingAvatar\t5004\navatarInfo\t100010000000\n5004avatarLevel\t8\n5004avatarExp\t440\n",
+		string output = Round(Play.Saved("curUsingAvatar\t5004\navatarInfo\t100010000000\n5004avatarLevel\t8\n5004avatarExp\t440\n"),
 			"wait 12\ncall Canvas/Single SingleMgr.WinTest\nwait 5\nshow Canvas/UI/SingleGameover\n" + Exp
 			+ "call Canvas/UI UICtrl.ContinueGame\nwait 0.5\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n" + Lose
 			+ "show Canvas/UI/SingleGameover\n" + Exp);
@@ -242,7 +238,7 @@ public class SingleTests
 		Assert.Equal("1", Get(Play.Shown(output, "Canvas/UI/SingleGameover/Exp/Slider", 1), "value"));
 
 		// A loss at level 9 with no exp goes back to level 8: the bar starts full and falls to 440/450.
-		string down = Round("5000avatarLevel\t9\n5000avatarExp\t0\n", Lose + Exp);
+		string down = Round(Play.Saved("5000avatarLevel\t9\n5000avatarExp\t0\n"), Lose + Exp);
 		Assert.Contains("text=\"440/450\"", Play.Shown(down, "Canvas/UI/SingleGameover/Exp/ExpNum"));
 		Assert.Equal(440f / 450, float.Parse(Get(Play.Shown(down, "Canvas/UI/SingleGameover/Exp/Slider"), "value")), 5);
 	}
@@ -253,7 +249,7 @@ public class SingleTests
 		string video = "call Canvas/UI UICtrl.PressStartViewAds\ncall Canvas/UI UICtrl.ShowVideo\ncall Canvas/UI UICtrl.PrtessAdsResultReturn\n"
 			+ "wait 0.5\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n";
 		string lost = Lose + "show Canvas/UI/SingleGameover\n";
-		string output = Round("", lost + video + lost + video + lost + video + lost
+		string output = Round(Play.Saved(""), lost + video + lost + video + lost + video + lost
 			+ "call Canvas/UI UICtrl.ToMainStart\nwait 0.1\ncall Canvas/Start MainStart.SinglePlay\ncall Canvas/Single/Match AnimationEventMgr.MatchOver\n" + lost);
 		for (int n = 0; n < 3; n++) Assert.Contains("LoseBack, Continue(off), Restart, ViewAdsBtn,", Play.Shown(output, "Canvas/UI/SingleGameover", n));
 		Assert.Contains("RestartAds, ", Play.Shown(output, "Canvas/UI/SingleGameover", 3));
@@ -267,7 +263,7 @@ public class SingleTests
 	{
 		// The player does nothing, so the first empty grab is the rival's: its tip ends 150 past the
 		// pot's centre along its aim, which points at a cell next to the dish it went for.
-		string output = Round("", "wait 48\nshow Canvas/Single/Miss(Clone)\n");
+		string output = Round(Play.Saved(""), "wait 48\nshow Canvas/Single/Miss(Clone)\n");
 		float x = float.Parse(Regex.Match(Play.Shown(output, "Canvas/Single/Miss(Clone)"), " pos=\\(([-\\d.]+)").Groups[1].Value);
 		Assert.True(Math.Abs(x) > 10, "the rival's empty grab went down the middle: x = " + x);
 	}
@@ -276,14 +272,14 @@ public class SingleTests
 	public void ADriftedDishIsDrawnOnItsNewGridAndOneWithNoFreeNeighbourStays()
 	{
 		// The first dish to drift, a 10004, has reached (69, 171): its image sits on that grid.
-		string output = Round("", "wait 27\nshow Canvas/Single/Pot/#79\nshow Canvas/Single/Pot/#79/Food(Clone)\n");
+		string output = Round(Play.Saved(""), "wait 27\nshow Canvas/Single/Pot/#79\nshow Canvas/Single/Pot/#79/Food(Clone)\n");
 		Assert.Contains("world=(69, 171, 100)", Play.Shown(output, "Canvas/Single/Pot/#79"));
 		Assert.Contains("pos=(0, 0, 0) world=(69, 171, 100)", Play.Shown(output, "Canvas/Single/Pot/#79/Food(Clone)"));
 		// Half the pot filled: 36 s in, the dish picked to drift has every neighbour taken. It stays,
 		// and nothing fails.
-		string data = Play.NewDataDir();
+		string data = Play.Saved("");
 		Table(data, "Title", 3, (100, "0.5"));
-		output = Round("", "wait 40\nshow Canvas/Single/Pot\n", data);
+		output = Round(data, "wait 40\nshow Canvas/Single/Pot\n");
 		Assert.DoesNotContain("MoveFood(Clone)", Play.Shown(output, "Canvas/Single/Pot"));
 	}
 
@@ -293,10 +289,10 @@ public class SingleTests
 		// Only theme 101 unlocked, so level 601, here with a seasoning in every serving. The counts
 		// take one slot less than the 11 filled: 10 × 0.43 ≈ 4 of the first dish, 10002, and
 		// 10 × 0.27 ≈ 3 of the second, 10001; the seasoning fills the rest.
-		string data = Play.NewDataDir();
+		string data = Play.Saved("Titles\t010\n");
 		Table(data, "Food", 9, (10001, "0.27"), (10002, "0.43"));
 		Table(data, "Level", 14, (601, "3"));
-		string pot = Play.Shown(Round("Titles\t010\n", "wait 7.5\nshow Canvas/Single/Pot\n", data), "Canvas/Single/Pot");
+		string pot = Play.Shown(Round(data, "wait 7.5\nshow Canvas/Single/Pot\n"), "Canvas/Single/Pot");
 		Assert.Equal(4, Regex.Matches(pot, " 10002[,\\n]").Count);
 		Assert.Equal(3, Regex.Matches(pot, " 10001[,\\n]").Count);
 	}
