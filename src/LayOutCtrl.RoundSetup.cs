@@ -14,11 +14,11 @@ public partial class LayOutCtrl : MonoBehaviour
             // m_Chop_Dic.
             if (GlobalData.Instance.curUsingChop != 0)
             {
-                ChoooseChops(GlobalData.Instance.curUsingChop);
+                ChooseChops(GlobalData.Instance.curUsingChop);
             }
             else
             {
-                ChoooseChops(1000);
+                ChooseChops(1000);
             }
             title_Dic.Clear();
             currentFood.Clear();
@@ -62,7 +62,7 @@ public partial class LayOutCtrl : MonoBehaviour
             }
         }
 	}
-    void ChoooseChops(int id)
+    void ChooseChops(int id)
     {//出现筷子
         // The list is cleared first, so chops[0] is the chop chosen for this round.
         chops.Clear();
