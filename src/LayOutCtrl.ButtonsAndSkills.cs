@@ -250,9 +250,9 @@ public partial class LayOutCtrl : MonoBehaviour
     {
         m_PoorMgr.DespawnAll();
     }
-    public void DoubleDespawn(Transform temp)
+    public void DoubleDespawn(Transform item)
     {
-        m_PoorMgr.Despawn(temp);
+        m_PoorMgr.Despawn(item);
     }
     /// <summary>
     /// After a pause, only a chopstick caught mid-grab (T &gt; 0) is forced to loosen and push
@@ -627,19 +627,19 @@ public partial class LayOutCtrl : MonoBehaviour
     /// </summary>
     private void Emotion(Sprite emotion)
     {
-        Transform prefab = m_PoorMgr.SpawnEmotion("Game");
-        prefab.localPosition = new Vector3(-475f, 413f, 0f);
-        prefab.localScale = Vector3.one;
-        prefab.GetComponent<Image>().sprite = emotion;
-        prefab.gameObject.SetActive(true);
+        Transform emote = m_PoorMgr.SpawnEmotion("Game");
+        emote.localPosition = new Vector3(-475f, 413f, 0f);
+        emote.localScale = Vector3.one;
+        emote.GetComponent<Image>().sprite = emotion;
+        emote.gameObject.SetActive(true);
     }
     private void EmotionMy(Sprite emotion)
     {
-        Transform prefab = m_PoorMgr.SpawnEmotionMy("Game");
-        prefab.localPosition = new Vector3(328f, -413f, 0f);
-        prefab.localScale = Vector3.one;
-        prefab.GetComponent<Image>().sprite = emotion;
-        prefab.gameObject.SetActive(true);
+        Transform emote = m_PoorMgr.SpawnEmotionMy("Game");
+        emote.localPosition = new Vector3(328f, -413f, 0f);
+        emote.localScale = Vector3.one;
+        emote.GetComponent<Image>().sprite = emotion;
+        emote.gameObject.SetActive(true);
     }
 
     /// <summary>

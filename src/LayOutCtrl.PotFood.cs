@@ -261,9 +261,9 @@ public partial class LayOutCtrl : MonoBehaviour
         // each draw is independent.
         for (int i = 0; i < GlobalData.Instance.m_SettingInfo.Serving_Max * 2; i++)
         {
-            var temp = curUnlockFood[UnityEngine.Random.Range(0, curUnlockFood.Count)];
-            menuFood.Add(temp);
-            startMenu.Add(GlobalData.Instance.m_Food_Dic[temp].name_CN);
+            var foodId = curUnlockFood[UnityEngine.Random.Range(0, curUnlockFood.Count)];
+            menuFood.Add(foodId);
+            startMenu.Add(GlobalData.Instance.m_Food_Dic[foodId].name_CN);
         }
         // curAllMenu counts every name ever added to startMenu. startMenu is not cleared here, so
         // repeated calls keep growing it.
@@ -334,10 +334,10 @@ public partial class LayOutCtrl : MonoBehaviour
         // the loop can never finish.
         while (ranNum.Count < fillingValue)
         {
-            var temp = UnityEngine.Random.Range(0, m_foodItem.Count);
-            if (!ranNum.Contains(temp))
+            var slotIndex = UnityEngine.Random.Range(0, m_foodItem.Count);
+            if (!ranNum.Contains(slotIndex))
             {
-                ranNum.Add(temp);
+                ranNum.Add(slotIndex);
             }
             else
             {
@@ -438,7 +438,7 @@ public partial class LayOutCtrl : MonoBehaviour
             m_foodItem[ranNum[i]].transform.SetAsLastSibling();
         }
 
-        int temp2;
+        int swap;
         // A bubble sort orders ranNum by descending local y, so higher slots come first.
         for (int j = 0; j < ranNum.Count - 1; j++)
         {
@@ -446,30 +446,30 @@ public partial class LayOutCtrl : MonoBehaviour
             {
                 if (m_foodItem[ranNum[k]].transform.localPosition.y < m_foodItem[ranNum[k + 1]].transform.localPosition.y)
                 {
-                    temp2 = ranNum[k];
+                    swap = ranNum[k];
                     ranNum[k] = ranNum[k + 1];
-                    ranNum[k + 1] = temp2;
+                    ranNum[k + 1] = swap;
                 }
             }
         }
         for (int l = 0; l < curCookFood.Count; l++)
         {
-            var temp4 = curCookFood.ElementAt(l).Key.transform;
+            var slot = curCookFood.ElementAt(l).Key.transform;
             // The slot's name was set to a food ID above, so it parses back to the key into
             // m_Food_Dic. Any other name makes int.Parse throw.
-            var temp5 = int.Parse(curCookFood.ElementAt(l).Key.name);
-            temp4.gameObject.SetActive(true);
-            var temp6 = Instantiate(foodInPot, temp4);
-            temp6.transform.localScale = Vector3.one;
-            temp6.transform.GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[temp5].food_Spr_Normal;
-            temp6.transform.GetComponent<Image>().preserveAspect = true;
-            temp6.transform.GetComponent<Image>().SetNativeSize();
+            var foodId = int.Parse(curCookFood.ElementAt(l).Key.name);
+            slot.gameObject.SetActive(true);
+            var foodClone = Instantiate(foodInPot, slot);
+            foodClone.transform.localScale = Vector3.one;
+            foodClone.transform.GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[foodId].food_Spr_Normal;
+            foodClone.transform.GetComponent<Image>().preserveAspect = true;
+            foodClone.transform.GetComponent<Image>().SetNativeSize();
             // The image is made native-size inside a slot kept at unit scale, so the sprite's own
             // pixel size decides how big it looks.
-            temp4.transform.localScale = new Vector3(1, 1, 1);
+            slot.transform.localScale = new Vector3(1, 1, 1);
             var temp7 = UnityEngine.Random.Range(0, 360);
-            temp6.transform.eulerAngles = new Vector3(0, 0, temp7);
-            temp6.GetComponent<Animator>().runtimeAnimatorController = diveAnimation[UnityEngine.Random.Range(0, diveAnimation.Count)];
+            foodClone.transform.eulerAngles = new Vector3(0, 0, temp7);
+            foodClone.GetComponent<Animator>().runtimeAnimatorController = diveAnimation[UnityEngine.Random.Range(0, diveAnimation.Count)];
         }
 
         foodTwoCookMgr = FoodTwoCookMgr.cooking;
@@ -608,25 +608,25 @@ public partial class LayOutCtrl : MonoBehaviour
                     moveFoodClo.localPosition = moveFood_Trans.localPosition;
                     moveFoodClo.SetAsFirstSibling();
 
-                    var temp_Ele = moveFoodClo.Find("MoveFood");
+                    var cloneImage = moveFoodClo.Find("MoveFood");
 
-                    temp_Ele.GetComponent<Image>().sprite = moveFood_Trans.GetChild(0).GetComponent<Image>().sprite;
+                    cloneImage.GetComponent<Image>().sprite = moveFood_Trans.GetChild(0).GetComponent<Image>().sprite;
                     if (title_Dic[0].ID == 101)
                     {
-                        temp_Ele.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.65f, 0.44f, 0.8f);
+                        cloneImage.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.65f, 0.44f, 0.8f);
                     }
                     else if (title_Dic[0].ID == 100)
                     {
-                        temp_Ele.Find("Panel").GetComponent<Image>().color = new Color(0.94f, 0.27f, 0.02f, 0.8f);
+                        cloneImage.Find("Panel").GetComponent<Image>().color = new Color(0.94f, 0.27f, 0.02f, 0.8f);
                     }
                     else if (title_Dic[0].ID == 102)
                     {
-                        temp_Ele.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.18f, 0.08f, 0.8f);
+                        cloneImage.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.18f, 0.08f, 0.8f);
                     }
-                    temp_Ele.eulerAngles = moveFood_Trans.GetChild(0).eulerAngles;
+                    cloneImage.eulerAngles = moveFood_Trans.GetChild(0).eulerAngles;
 
-                    temp_Ele.GetComponent<Image>().preserveAspect = true;
-                    temp_Ele.GetComponent<Image>().SetNativeSize();
+                    cloneImage.GetComponent<Image>().preserveAspect = true;
+                    cloneImage.GetComponent<Image>().SetNativeSize();
 
                     // While moving, the original image is hidden and the slot is put on layer 0,
                     // so raycasts aimed at the food layer skip it.
@@ -642,20 +642,20 @@ public partial class LayOutCtrl : MonoBehaviour
                     // The clone moves 10 local units per second, so one straight step of 80 takes
                     // about 8 seconds.
                     moveFoodClo.localPosition = Vector3.MoveTowards(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition, Time.deltaTime * 10);
-                    var min = Vector3.Distance(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition);
+                    var remaining = Vector3.Distance(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition);
                     // Distance 80 is a straight step and anything larger is a diagonal. The clone
                     // turns only during the last 30% (straight) or 20% (diagonal) of the path, and
                     // stops turning once it arrives.
                     if (distance == 80)
                     {
-                        if (min <= distance * 0.3f && min != 0)
+                        if (remaining <= distance * 0.3f && remaining != 0)
                         {
                             moveFoodClo.Rotate(Vector3.forward * Time.deltaTime * 50);
                         }
                     }
                     else if (distance > 80)
                     {
-                        if (min <= distance * 0.2f && min != 0)
+                        if (remaining <= distance * 0.2f && remaining != 0)
                         {
                             moveFoodClo.Rotate(Vector3.forward * Time.deltaTime * 50);
                         }

@@ -316,21 +316,21 @@ public partial class LayOutCtrl : MonoBehaviour
                         // Layer 0 keeps raw food out of the chopstick raycast. The cooked step
                         // below moves it to layer 8 so it becomes grabbable.
                         foodOne[i].gameObject.layer = 0;
-                        Transform eatt = foodOne[i].Find("Food(Clone)");
+                        Transform eat = foodOne[i].Find("Food(Clone)");
                         if (title_Dic[0].ID == 101) //辣的那个菜烧开汤计时遮罩
                         {
-                            eatt.Find("Panel").gameObject.SetActive(true);
-                            eatt.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.65f, 0.44f, 0.8f);
+                            eat.Find("Panel").gameObject.SetActive(true);
+                            eat.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.65f, 0.44f, 0.8f);
                         }
                         else if (title_Dic[0].ID == 100) //第一关红色计时器
                         {
-                            eatt.Find("Panel").gameObject.SetActive(true);
-                            eatt.Find("Panel").GetComponent<Image>().color = new Color(0.94f, 0.27f, 0.02f, 0.8f);
+                            eat.Find("Panel").gameObject.SetActive(true);
+                            eat.Find("Panel").GetComponent<Image>().color = new Color(0.94f, 0.27f, 0.02f, 0.8f);
                         }
                         else if (title_Dic[0].ID == 102) //3 4关 黑色计时遮罩
                         {
-                            eatt.Find("Panel").gameObject.SetActive(true);
-                            eatt.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.18f, 0.08f, 0.8f);
+                            eat.Find("Panel").gameObject.SetActive(true);
+                            eat.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.18f, 0.08f, 0.8f);
                         }
                     }
                 }
@@ -367,19 +367,19 @@ public partial class LayOutCtrl : MonoBehaviour
                     // The child names shui and shui1 must exist in both prefabs.
                     if (title_Dic[0].ID == 101) //保温组件
                     {
-                        GameObject goo2 = Instantiate(fuDong2, eFood) as GameObject;
-                        goo2.transform.localPosition = Vector3.zero;
-                        goo2.transform.localScale = Vector3.one;
-                        goo2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                        goo2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        GameObject steam2 = Instantiate(fuDong2, eFood) as GameObject;
+                        steam2.transform.localPosition = Vector3.zero;
+                        steam2.transform.localScale = Vector3.one;
+                        steam2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        steam2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     }
                     else
                     {
-                        GameObject goo = Instantiate(fuDong, eFood) as GameObject;
-                        goo.transform.localPosition = Vector3.zero;
-                        goo.transform.localScale = Vector3.one;
-                        goo.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                        goo.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        GameObject steam = Instantiate(fuDong, eFood) as GameObject;
+                        steam.transform.localPosition = Vector3.zero;
+                        steam.transform.localScale = Vector3.one;
+                        steam.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        steam.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     }
                     curCookFood.Remove(foodOne[i]);
                 }
@@ -525,19 +525,19 @@ public partial class LayOutCtrl : MonoBehaviour
                     eFood.Find("Panel").gameObject.SetActive(false); //遮罩关闭
                     if (title_Dic[0].ID == 101) //保温组件
                     {
-                        GameObject goo2 = Instantiate(fuDong2, eFood) as GameObject;
-                        goo2.transform.localPosition = Vector3.zero;
-                        goo2.transform.localScale = Vector3.one;
-                        goo2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                        goo2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        GameObject steam2 = Instantiate(fuDong2, eFood) as GameObject;
+                        steam2.transform.localPosition = Vector3.zero;
+                        steam2.transform.localScale = Vector3.one;
+                        steam2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        steam2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     }
                     else
                     {
-                        GameObject goo = Instantiate(fuDong, eFood) as GameObject;
-                        goo.transform.localPosition = Vector3.zero;
-                        goo.transform.localScale = Vector3.one;
-                        goo.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                        goo.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        GameObject steam = Instantiate(fuDong, eFood) as GameObject;
+                        steam.transform.localPosition = Vector3.zero;
+                        steam.transform.localScale = Vector3.one;
+                        steam.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        steam.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     }
                     curCookFood.Remove(foodTwo[i]);
                 }
@@ -655,11 +655,11 @@ public partial class LayOutCtrl : MonoBehaviour
                 eFood.Find("Panel").gameObject.SetActive(false); //计时遮罩关闭   
                 if (title_Dic[0].ID == 101) //保温组件
                 {
-                    GameObject goo2 = Instantiate(fuDong2, eFood) as GameObject;
-                    goo2.transform.localPosition = Vector3.zero;
-                    goo2.transform.localScale = Vector3.one;
-                    goo2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                    goo2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                    GameObject steam2 = Instantiate(fuDong2, eFood) as GameObject;
+                    steam2.transform.localPosition = Vector3.zero;
+                    steam2.transform.localScale = Vector3.one;
+                    steam2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                    steam2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     // Items 10023, 10024 and 10026 each turn on a named marker child inside the
                     // steam overlay clone. The clone name depends on which prefab was instantiated
                     // above.
@@ -678,11 +678,11 @@ public partial class LayOutCtrl : MonoBehaviour
                 }
                 else
                 {
-                    GameObject goo = Instantiate(fuDong, eFood) as GameObject;
-                    goo.transform.localPosition = Vector3.zero;
-                    goo.transform.localScale = Vector3.one;
-                    goo.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                    goo.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                    GameObject steam = Instantiate(fuDong, eFood) as GameObject;
+                    steam.transform.localPosition = Vector3.zero;
+                    steam.transform.localScale = Vector3.one;
+                    steam.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                    steam.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     if (foodSp.name == "10023")  //火焰试物
                     {
                         eFood.Find("fudong(Clone)").Find("heianqixishiwu").gameObject.SetActive(true);
