@@ -321,8 +321,7 @@ public partial class LayOutCtrl
 
 				// The hit object must have at least one child here. The branch above only runs
 				// when it does.
-				GameObject curDestory = hit.collider.gameObject.transform.GetChild(0).gameObject;
-				Destroy(curDestory);
+				Destroy(hit.collider.gameObject.transform.GetChild(0).gameObject);
 
 				if (chopsticks == iTems_One)
 				{

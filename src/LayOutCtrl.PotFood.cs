@@ -224,8 +224,7 @@ public partial class LayOutCtrl : MonoBehaviour
         {
             if (m_foodItem[i].childCount != 0)
             {
-                var item = m_foodItem[i].GetChild(0).gameObject;
-                Destroy(item);
+                Destroy(m_foodItem[i].GetChild(0).gameObject);
             }
         }
     }
@@ -467,8 +466,7 @@ public partial class LayOutCtrl : MonoBehaviour
             // The image is made native-size inside a slot kept at unit scale, so the sprite's own
             // pixel size decides how big it looks.
             slot.transform.localScale = new Vector3(1, 1, 1);
-            var temp7 = UnityEngine.Random.Range(0, 360);
-            foodClone.transform.eulerAngles = new Vector3(0, 0, temp7);
+            foodClone.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
             foodClone.GetComponent<Animator>().runtimeAnimatorController = diveAnimation[UnityEngine.Random.Range(0, diveAnimation.Count)];
         }
 

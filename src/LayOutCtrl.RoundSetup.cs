@@ -210,11 +210,10 @@ public partial class LayOutCtrl : MonoBehaviour
         }
 
 
-        int titleIndex = 0;
         // The int overload of Random.Range excludes its upper bound, so the result is a valid
         // index. If no theme is unlocked, the count is 0, the call returns 0, and unlockTitle[0]
         // throws.
-        titleIndex = Random.Range(0, unlockTitle.Count);
+        int titleIndex = Random.Range(0, unlockTitle.Count);
         // title_Dic was cleared in OnEnable before this, so the chosen theme is always
         // title_Dic[0].
         title_Dic.Add(GlobalData.Instance.m_Title_Dic[unlockTitle[titleIndex]]);

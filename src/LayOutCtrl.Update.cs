@@ -1004,8 +1004,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     bowen1.gameObject.SetActive(true);
                     bowen1.transform.GetComponent<ParticleSystem>().Stop();
                     bowen1.transform.GetComponent<ParticleSystem>().Play();
-                    int j = UnityEngine.Random.Range(0, 360);
-                    bowen1.transform.eulerAngles = new Vector3(0, 0, j);
+                    bowen1.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
                     if (missTip)
                     {
                         //初始化空筷miss
@@ -1320,8 +1319,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     bowen2.gameObject.SetActive(true);
                     bowen2.transform.GetComponent<ParticleSystem>().Stop();
                     bowen2.transform.GetComponent<ParticleSystem>().Play();
-                    int j = UnityEngine.Random.Range(0, 360);
-                    bowen2.transform.eulerAngles = new Vector3(0, 0, j);
+                    bowen2.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
                     if (missTip)
                     {
                         //初始化空筷miss
