@@ -274,7 +274,7 @@ public partial class LayOutCtrl
 		RaycastHit hit;
 		if (Physics.Raycast(ray, out hit))
 		{
-			if ( hit.collider.gameObject.layer == (LayerMask) m_UISpecialMask)
+			if ( hit.collider.gameObject.layer == m_UISpecialMask)
 			{
 				// The collider's object name must parse as an int. That int is the food id used as
 				// the key in m_Food_Dic.

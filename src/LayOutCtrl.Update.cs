@@ -367,7 +367,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     // The child names shui and shui1 must exist in both prefabs.
                     if (title_Dic[0].ID == 101) //保温组件
                     {
-                        GameObject steam2 = Instantiate(fuDong2, eFood) as GameObject;
+                        GameObject steam2 = Instantiate(fuDong2, eFood);
                         steam2.transform.localPosition = Vector3.zero;
                         steam2.transform.localScale = Vector3.one;
                         steam2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
@@ -375,7 +375,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     }
                     else
                     {
-                        GameObject steam = Instantiate(fuDong, eFood) as GameObject;
+                        GameObject steam = Instantiate(fuDong, eFood);
                         steam.transform.localPosition = Vector3.zero;
                         steam.transform.localScale = Vector3.one;
                         steam.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
@@ -525,7 +525,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     eFood.Find("Panel").gameObject.SetActive(false); //遮罩关闭
                     if (title_Dic[0].ID == 101) //保温组件
                     {
-                        GameObject steam2 = Instantiate(fuDong2, eFood) as GameObject;
+                        GameObject steam2 = Instantiate(fuDong2, eFood);
                         steam2.transform.localPosition = Vector3.zero;
                         steam2.transform.localScale = Vector3.one;
                         steam2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
@@ -533,7 +533,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     }
                     else
                     {
-                        GameObject steam = Instantiate(fuDong, eFood) as GameObject;
+                        GameObject steam = Instantiate(fuDong, eFood);
                         steam.transform.localPosition = Vector3.zero;
                         steam.transform.localScale = Vector3.one;
                         steam.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
@@ -655,7 +655,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 eFood.Find("Panel").gameObject.SetActive(false); //计时遮罩关闭   
                 if (title_Dic[0].ID == 101) //保温组件
                 {
-                    GameObject steam2 = Instantiate(fuDong2, eFood) as GameObject;
+                    GameObject steam2 = Instantiate(fuDong2, eFood);
                     steam2.transform.localPosition = Vector3.zero;
                     steam2.transform.localScale = Vector3.one;
                     steam2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
@@ -678,7 +678,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 }
                 else
                 {
-                    GameObject steam = Instantiate(fuDong, eFood) as GameObject;
+                    GameObject steam = Instantiate(fuDong, eFood);
                     steam.transform.localPosition = Vector3.zero;
                     steam.transform.localScale = Vector3.one;
                     steam.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
