@@ -130,7 +130,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 // so only kept slots reach m_foodItem.
                 GameObject compare = new GameObject();
                 compare.AddComponent<BoxCollider>();
-                compare.GetComponent<BoxCollider>().size = new Vector3(80, 80, 0);
+                compare.GetComponent<BoxCollider>().size = new Vector3(width_Items, width_Items, 0);
                 compare.transform.SetParent(pot);
                 // The (-11, 11) offset shifts the whole grid. Distances below are measured from
                 // that same point, so the trim stays centred on the shifted grid.
@@ -644,14 +644,14 @@ public partial class LayOutCtrl : MonoBehaviour
                     // Distance 80 is a straight step and anything larger is a diagonal. The clone
                     // turns only during the last 30% (straight) or 20% (diagonal) of the path, and
                     // stops turning once it arrives.
-                    if (distance == 80)
+                    if (distance == width_Items)
                     {
                         if (remaining <= distance * 0.3f && remaining != 0)
                         {
                             moveFoodClo.Rotate(Vector3.forward * Time.deltaTime * 50);
                         }
                     }
-                    else if (distance > 80)
+                    else if (distance > width_Items)
                     {
                         if (remaining <= distance * 0.2f && remaining != 0)
                         {
@@ -712,7 +712,7 @@ public partial class LayOutCtrl : MonoBehaviour
                         moveFood_Trans.GetChild(0).gameObject.SetActive(true);
                         // The slot is put back on layer 8, undoing the layer 0 set while it was
                         // moving.
-                        moveFood_Trans.gameObject.layer = 8;
+                        moveFood_Trans.gameObject.layer = m_UISpecialMask;
                         moveFood_Trans.gameObject.SetActive(true);
 
                         currentFood.Add(moveFood_Trans, moveFood_Food);

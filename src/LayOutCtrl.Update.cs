@@ -360,7 +360,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     // menuFood[1].
                     currentFood.Add(foodOne[i], GlobalData.Instance.m_Food_Dic[menuFood[0]]);
                     currentFood_Num.Add(foodOne_Num[i]);
-                    foodOne[i].gameObject.layer = 8;
+                    foodOne[i].gameObject.layer = m_UISpecialMask;
                     Transform eFood = foodOne[i].Find("Food(Clone)");
                     eFood.Find("Panel").gameObject.SetActive(false); //计时遮罩关闭   
                     // Title 101 uses the fuDong2 steam prefab and every other title uses fuDong.
@@ -520,7 +520,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 {
                     currentFood.Add(foodTwo[i], GlobalData.Instance.m_Food_Dic[menuFood[1]]);
                     currentFood_Num.Add(foodTwo_Num[i]);
-                    foodTwo[i].gameObject.layer = 8;
+                    foodTwo[i].gameObject.layer = m_UISpecialMask;
                     Transform eFood = foodTwo[i].Find("Food(Clone)");
                     eFood.Find("Panel").gameObject.SetActive(false); //遮罩关闭
                     if (title_Dic[0].ID == 101) //保温组件
@@ -650,7 +650,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 // numeric food id.
                 currentFood.Add(foodSp, GlobalData.Instance.m_Food_Dic[int.Parse(foodSp.gameObject.name)]);
                 currentFood_Num.Add(foodSp_Num);
-                foodSp.gameObject.layer = 8;
+                foodSp.gameObject.layer = m_UISpecialMask;
                 Transform eFood = foodSp.Find("Food(Clone)");
                 eFood.Find("Panel").gameObject.SetActive(false); //计时遮罩关闭   
                 if (title_Dic[0].ID == 101) //保温组件
