@@ -1794,10 +1794,10 @@ public partial class LayOutCtrl : MonoBehaviour
                 isStartFight = false;
                 wasd.gameObject.SetActive(true);
                 wasd_2P.gameObject.SetActive(true);
-                chopOne_One.localPosition = new Vector3(-50, 5, 0);
-                chopOne_Two.localPosition = new Vector3(50, 5, 0);
-                chopTwo_One.localPosition = new Vector3(-50, 5, 0);
-                chopTwo_Two.localPosition = new Vector3(50, 5, 0);
+                chopOne_One.localPosition = chopOne_One_targetVec;
+                chopOne_Two.localPosition = chopOne_Two_targetVec;
+                chopTwo_One.localPosition = chopTwo_One_targetVec;
+                chopTwo_Two.localPosition = chopTwo_Two_targetVec;
                 fightMgr.sco_value = 0.5f;
                 Chop_One_T = 0;
                 Chop_Two_T = 0;
@@ -2116,8 +2116,8 @@ public partial class LayOutCtrl : MonoBehaviour
 
         #region 筷子无限下压
         // A chopstick held at the pot centre is sent back to its start point once resetOneTimer
-        // passes 1 second. That timer is not advanced here, so the reset relies on it being
-        // counted elsewhere while resetOne is set.
+        // passes 1 second. That timer is not advanced here: FixedUpdate counts it up while
+        // resetOne is set.
         if (ChopsticksOne.transform.localPosition == new Vector3(0, 0, 0) && !EatChopOne && !EatSpOne)
         {
             resetOne = ResetOne.reset;
