@@ -274,7 +274,7 @@ public partial class LayOutCtrl
 		RaycastHit hit;
 		if (Physics.Raycast(ray, out hit))
 		{
-			if ( hit.collider.gameObject.layer == (LayerMask) m_UISpecialMask)
+			if ( hit.collider.gameObject.layer == m_UISpecialMask)
 			{
 				// The collider's object name must parse as an int. That int is the food id used as
 				// the key in m_Food_Dic.
@@ -321,8 +321,7 @@ public partial class LayOutCtrl
 
 				// The hit object must have at least one child here. The branch above only runs
 				// when it does.
-				GameObject curDestory = hit.collider.gameObject.transform.GetChild(0).gameObject;
-				Destroy(curDestory);
+				Destroy(hit.collider.gameObject.transform.GetChild(0).gameObject);
 
 				if (chopsticks == iTems_One)
 				{

@@ -316,21 +316,21 @@ public partial class LayOutCtrl : MonoBehaviour
                         // Layer 0 keeps raw food out of the chopstick raycast. The cooked step
                         // below moves it to layer 8 so it becomes grabbable.
                         foodOne[i].gameObject.layer = 0;
-                        Transform eatt = foodOne[i].Find("Food(Clone)");
+                        Transform eat = foodOne[i].Find("Food(Clone)");
                         if (title_Dic[0].ID == 101) //辣的那个菜烧开汤计时遮罩
                         {
-                            eatt.Find("Panel").gameObject.SetActive(true);
-                            eatt.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.65f, 0.44f, 0.8f);
+                            eat.Find("Panel").gameObject.SetActive(true);
+                            eat.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.65f, 0.44f, 0.8f);
                         }
                         else if (title_Dic[0].ID == 100) //第一关红色计时器
                         {
-                            eatt.Find("Panel").gameObject.SetActive(true);
-                            eatt.Find("Panel").GetComponent<Image>().color = new Color(0.94f, 0.27f, 0.02f, 0.8f);
+                            eat.Find("Panel").gameObject.SetActive(true);
+                            eat.Find("Panel").GetComponent<Image>().color = new Color(0.94f, 0.27f, 0.02f, 0.8f);
                         }
                         else if (title_Dic[0].ID == 102) //3 4关 黑色计时遮罩
                         {
-                            eatt.Find("Panel").gameObject.SetActive(true);
-                            eatt.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.18f, 0.08f, 0.8f);
+                            eat.Find("Panel").gameObject.SetActive(true);
+                            eat.Find("Panel").GetComponent<Image>().color = new Color(0.78f, 0.18f, 0.08f, 0.8f);
                         }
                     }
                 }
@@ -350,7 +350,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 break;
             // This state runs for exactly one frame. It registers every piece of dish one in
             // currentFood, keyed by its transform, so each piece must not already be a key or Add
-            // throws. It then swaps the timer mask for the steam overlay and starts the spoil
+            // throws. It then swaps the timer mask for the fd overlay and starts the spoil
             // countdown.
             case FoodOneCookMgr.cooked:
                 missTip = true;
@@ -360,26 +360,26 @@ public partial class LayOutCtrl : MonoBehaviour
                     // menuFood[1].
                     currentFood.Add(foodOne[i], GlobalData.Instance.m_Food_Dic[menuFood[0]]);
                     currentFood_Num.Add(foodOne_Num[i]);
-                    foodOne[i].gameObject.layer = 8;
+                    foodOne[i].gameObject.layer = m_UISpecialMask;
                     Transform eFood = foodOne[i].Find("Food(Clone)");
                     eFood.Find("Panel").gameObject.SetActive(false); //计时遮罩关闭   
-                    // Title 101 uses the fuDong2 steam prefab and every other title uses fuDong.
+                    // Title 101 uses the fuDong2 fd prefab and every other title uses fuDong.
                     // The child names shui and shui1 must exist in both prefabs.
                     if (title_Dic[0].ID == 101) //保温组件
                     {
-                        GameObject goo2 = Instantiate(fuDong2, eFood) as GameObject;
-                        goo2.transform.localPosition = Vector3.zero;
-                        goo2.transform.localScale = Vector3.one;
-                        goo2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                        goo2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        GameObject fd2 = Instantiate(fuDong2, eFood);
+                        fd2.transform.localPosition = Vector3.zero;
+                        fd2.transform.localScale = Vector3.one;
+                        fd2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        fd2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     }
                     else
                     {
-                        GameObject goo = Instantiate(fuDong, eFood) as GameObject;
-                        goo.transform.localPosition = Vector3.zero;
-                        goo.transform.localScale = Vector3.one;
-                        goo.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                        goo.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        GameObject fd = Instantiate(fuDong, eFood);
+                        fd.transform.localPosition = Vector3.zero;
+                        fd.transform.localScale = Vector3.one;
+                        fd.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        fd.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     }
                     curCookFood.Remove(foodOne[i]);
                 }
@@ -520,24 +520,24 @@ public partial class LayOutCtrl : MonoBehaviour
                 {
                     currentFood.Add(foodTwo[i], GlobalData.Instance.m_Food_Dic[menuFood[1]]);
                     currentFood_Num.Add(foodTwo_Num[i]);
-                    foodTwo[i].gameObject.layer = 8;
+                    foodTwo[i].gameObject.layer = m_UISpecialMask;
                     Transform eFood = foodTwo[i].Find("Food(Clone)");
                     eFood.Find("Panel").gameObject.SetActive(false); //遮罩关闭
                     if (title_Dic[0].ID == 101) //保温组件
                     {
-                        GameObject goo2 = Instantiate(fuDong2, eFood) as GameObject;
-                        goo2.transform.localPosition = Vector3.zero;
-                        goo2.transform.localScale = Vector3.one;
-                        goo2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                        goo2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        GameObject fd2 = Instantiate(fuDong2, eFood);
+                        fd2.transform.localPosition = Vector3.zero;
+                        fd2.transform.localScale = Vector3.one;
+                        fd2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        fd2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     }
                     else
                     {
-                        GameObject goo = Instantiate(fuDong, eFood) as GameObject;
-                        goo.transform.localPosition = Vector3.zero;
-                        goo.transform.localScale = Vector3.one;
-                        goo.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                        goo.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        GameObject fd = Instantiate(fuDong, eFood);
+                        fd.transform.localPosition = Vector3.zero;
+                        fd.transform.localScale = Vector3.one;
+                        fd.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                        fd.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     }
                     curCookFood.Remove(foodTwo[i]);
                 }
@@ -650,18 +650,18 @@ public partial class LayOutCtrl : MonoBehaviour
                 // numeric food id.
                 currentFood.Add(foodSp, GlobalData.Instance.m_Food_Dic[int.Parse(foodSp.gameObject.name)]);
                 currentFood_Num.Add(foodSp_Num);
-                foodSp.gameObject.layer = 8;
+                foodSp.gameObject.layer = m_UISpecialMask;
                 Transform eFood = foodSp.Find("Food(Clone)");
                 eFood.Find("Panel").gameObject.SetActive(false); //计时遮罩关闭   
                 if (title_Dic[0].ID == 101) //保温组件
                 {
-                    GameObject goo2 = Instantiate(fuDong2, eFood) as GameObject;
-                    goo2.transform.localPosition = Vector3.zero;
-                    goo2.transform.localScale = Vector3.one;
-                    goo2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                    goo2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                    GameObject fd2 = Instantiate(fuDong2, eFood);
+                    fd2.transform.localPosition = Vector3.zero;
+                    fd2.transform.localScale = Vector3.one;
+                    fd2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                    fd2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     // Items 10023, 10024 and 10026 each turn on a named marker child inside the
-                    // steam overlay clone. The clone name depends on which prefab was instantiated
+                    // fd overlay clone. The clone name depends on which prefab was instantiated
                     // above.
                     if (foodSp.name == "10023")  //火焰试物
                     {
@@ -678,11 +678,11 @@ public partial class LayOutCtrl : MonoBehaviour
                 }
                 else
                 {
-                    GameObject goo = Instantiate(fuDong, eFood) as GameObject;
-                    goo.transform.localPosition = Vector3.zero;
-                    goo.transform.localScale = Vector3.one;
-                    goo.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
-                    goo.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                    GameObject fd = Instantiate(fuDong, eFood);
+                    fd.transform.localPosition = Vector3.zero;
+                    fd.transform.localScale = Vector3.one;
+                    fd.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
+                    fd.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     if (foodSp.name == "10023")  //火焰试物
                     {
                         eFood.Find("fudong(Clone)").Find("heianqixishiwu").gameObject.SetActive(true);
@@ -1004,8 +1004,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     bowen1.gameObject.SetActive(true);
                     bowen1.transform.GetComponent<ParticleSystem>().Stop();
                     bowen1.transform.GetComponent<ParticleSystem>().Play();
-                    int j = UnityEngine.Random.Range(0, 360);
-                    bowen1.transform.eulerAngles = new Vector3(0, 0, j);
+                    bowen1.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
                     if (missTip)
                     {
                         //初始化空筷miss
@@ -1320,8 +1319,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     bowen2.gameObject.SetActive(true);
                     bowen2.transform.GetComponent<ParticleSystem>().Stop();
                     bowen2.transform.GetComponent<ParticleSystem>().Play();
-                    int j = UnityEngine.Random.Range(0, 360);
-                    bowen2.transform.eulerAngles = new Vector3(0, 0, j);
+                    bowen2.transform.eulerAngles = new Vector3(0, 0, UnityEngine.Random.Range(0, 360));
                     if (missTip)
                     {
                         //初始化空筷miss
@@ -1796,10 +1794,10 @@ public partial class LayOutCtrl : MonoBehaviour
                 isStartFight = false;
                 wasd.gameObject.SetActive(true);
                 wasd_2P.gameObject.SetActive(true);
-                chopOne_One.localPosition = new Vector3(-50, 5, 0);
-                chopOne_Two.localPosition = new Vector3(50, 5, 0);
-                chopTwo_One.localPosition = new Vector3(-50, 5, 0);
-                chopTwo_Two.localPosition = new Vector3(50, 5, 0);
+                chopOne_One.localPosition = chopOne_One_targetVec;
+                chopOne_Two.localPosition = chopOne_Two_targetVec;
+                chopTwo_One.localPosition = chopTwo_One_targetVec;
+                chopTwo_Two.localPosition = chopTwo_Two_targetVec;
                 fightMgr.sco_value = 0.5f;
                 Chop_One_T = 0;
                 Chop_Two_T = 0;
@@ -2118,8 +2116,8 @@ public partial class LayOutCtrl : MonoBehaviour
 
         #region 筷子无限下压
         // A chopstick held at the pot centre is sent back to its start point once resetOneTimer
-        // passes 1 second. That timer is not advanced here, so the reset relies on it being
-        // counted elsewhere while resetOne is set.
+        // passes 1 second. That timer is not advanced here: FixedUpdate counts it up while
+        // resetOne is set.
         if (ChopsticksOne.transform.localPosition == new Vector3(0, 0, 0) && !EatChopOne && !EatSpOne)
         {
             resetOne = ResetOne.reset;
