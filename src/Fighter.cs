@@ -19,7 +19,7 @@ public class Fighter : MonoBehaviour {
     private Transform RedFight, BlueFight;
 
     private int AIpressEmpty;
-    private float AIpress = 0.5f;
+    private float AIpressInterval = 0.5f;
 
     private void OnEnable()
     {
@@ -48,7 +48,7 @@ public class Fighter : MonoBehaviour {
 
         if (mstart.singlemodel)
         {
-            AIpress = m_Single.level_Dic[m_Single.currentLevel_ID].fightClick;
+            AIpressInterval = m_Single.level_Dic[m_Single.currentLevel_ID].fightClick;
             StartCoroutine("AIPressButton");
         }
 
@@ -82,7 +82,7 @@ public class Fighter : MonoBehaviour {
         while (true)
         {
             // The computer pushes fightClick_Empty times and then skips one interval while the
-            // counter resets. With 3 and AIpress 0.5, that makes three pushes every 2 seconds.
+            // counter resets. With 3 and AIpressInterval 0.5, that makes three pushes every 2 seconds.
             if (AIpressEmpty < m_Single.level_Dic[m_Single.currentLevel_ID].fightClick_Empty)
             {
                 AIpressEmpty ++;
@@ -99,7 +99,7 @@ public class Fighter : MonoBehaviour {
             {
                 AIpressEmpty = 0;
             }
-            yield return new WaitForSeconds(AIpress);
+            yield return new WaitForSeconds(AIpressInterval);
         }
     }
 
@@ -116,23 +116,23 @@ public class Fighter : MonoBehaviour {
             if (touch.phase == TouchPhase.Began) {
 
                 // These scale screen pixels to a 750 by 1334 layout centred on the screen. On a
-                // 1080-wide screen a is about 0.694, so a touch at x = 1080 maps to 375, the right
+                // 1080-wide screen scaleX is about 0.694, so a touch at x = 1080 maps to 375, the right
                 // edge.
-                float a = 750.0f / Screen.width;
-                float b = 1334.0f / Screen.height;
+                float scaleX = 750.0f / Screen.width;
+                float scaleY = 1334.0f / Screen.height;
 
                 if (touch.position.y <= Screen.height * 0.5f) {
                     
                 
-                    tapParticle_Red.localPosition = new Vector3((touch.position.x - Screen.width * 0.5f) * a, 
-                                                                (touch.position.y - Screen.height * 0.5f) * b + 60.0f,-200);
+                    tapParticle_Red.localPosition = new Vector3((touch.position.x - Screen.width * 0.5f) * scaleX, 
+                                                                (touch.position.y - Screen.height * 0.5f) * scaleY + 60.0f,-200);
                     tapParticle_Red.gameObject.SetActive(true);
                     tapParticle_Red.transform.GetComponent<ParticleSystem>().Play();
                 }
                 else if (touch.position.y > Screen.height * 0.5f && !mstart.singlemodel) {
              
-                    tapParticle_Green.localPosition = new Vector3((touch.position.x - Screen.width * 0.5f) * a, 
-                                                                  (touch.position.y - Screen.height * 0.5f) * b - 60.0f,-200);
+                    tapParticle_Green.localPosition = new Vector3((touch.position.x - Screen.width * 0.5f) * scaleX, 
+                                                                  (touch.position.y - Screen.height * 0.5f) * scaleY - 60.0f,-200);
                     
                     tapParticle_Green.gameObject.SetActive(true);
                     tapParticle_Green.transform.GetComponent<ParticleSystem>().Play();

@@ -196,25 +196,25 @@ public partial class SingleMgr : MonoBehaviour
                     isGetTargetPos = true;
 
                     missGrid_Num.Clear();
-                    int cur_foodGa = 0;
+                    int cur_foodGrid = 0;
                     // Food is found by matching local position rather than reference; if nothing
                     // matches, index 0 is used as the aim cell.
                     for (int i = 0; i < m_foodItem.Count; i++)
                     {
                         if (cur_food.localPosition == m_foodItem[i].localPosition)
                         {
-                            cur_foodGa = i;
+                            cur_foodGrid = i;
                         }
                     }
 
                     for (int i = 0; i < ranMoveGrid.Count; i++)
                     {
-                        int grid = cur_foodGa + ranMoveGrid[i];
+                        int grid = cur_foodGrid + ranMoveGrid[i];
                         int gridCount = m_foodItem.Count;
                         // A neighbour counts as a miss target only if it is a valid index and lies
                         // within 114 of the chosen food, so wrap-around offsets from one grid row
                         // to the next are filtered out by distance.
-                        if (grid >= 0 && grid < gridCount && Vector3.Distance(m_foodItem[cur_foodGa].localPosition, m_foodItem[grid].localPosition) < 114.0f)
+                        if (grid >= 0 && grid < gridCount && Vector3.Distance(m_foodItem[cur_foodGrid].localPosition, m_foodItem[grid].localPosition) < 114.0f)
                         {
                             missGrid_Num.Add(grid);
                         }
@@ -433,13 +433,13 @@ public partial class SingleMgr : MonoBehaviour
 
             // PingPong runs 0..3 but Lerp clamps t to 1, so the tips stay at the target for most
             // of each cycle, which lets the equality check below pass.
-            float wall_Pin_mini = (Mathf.PingPong(Time.time * 8, 3));
+            float pingPong = (Mathf.PingPong(Time.time * 8, 3));
 
-            chopOne_One.localPosition = Vector3.Lerp(new Vector3(-50, -ranDis*1.0f, 0), chopOne_One_targetVec, wall_Pin_mini);
-            chopOne_Two.localPosition = Vector3.Lerp(new Vector3(50, -ranDis*1.0f, 0), chopOne_Two_targetVec, wall_Pin_mini);
+            chopOne_One.localPosition = Vector3.Lerp(new Vector3(-50, -ranDis*1.0f, 0), chopOne_One_targetVec, pingPong);
+            chopOne_Two.localPosition = Vector3.Lerp(new Vector3(50, -ranDis*1.0f, 0), chopOne_Two_targetVec, pingPong);
 
-            chopTwo_One.localPosition = Vector3.Lerp(new Vector3(-50, -ranDis*1.0f, 0), chopTwo_One_targetVec, wall_Pin_mini);
-            chopTwo_Two.localPosition = Vector3.Lerp(new Vector3(50, -ranDis*1.0f, 0), chopTwo_Two_targetVec, wall_Pin_mini);
+            chopTwo_One.localPosition = Vector3.Lerp(new Vector3(-50, -ranDis*1.0f, 0), chopTwo_One_targetVec, pingPong);
+            chopTwo_Two.localPosition = Vector3.Lerp(new Vector3(50, -ranDis*1.0f, 0), chopTwo_Two_targetVec, pingPong);
 
 
 

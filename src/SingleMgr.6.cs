@@ -232,9 +232,9 @@ public partial class SingleMgr : MonoBehaviour
 		m_PoorMgr.DespawnAll ();
 	}
 
-	public void SingleDespawn(Transform temp)
+	public void SingleDespawn(Transform item)
 	{
-		m_PoorMgr.Despawn (temp);
+		m_PoorMgr.Despawn (item);
 	}
 
 	private void Emotion(Sprite emotion)

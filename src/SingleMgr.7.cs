@@ -79,7 +79,7 @@ public partial class SingleMgr : MonoBehaviour
     int GetRandomRivalInfo(int levelInfo, int type)
     {
         // Stays 0 for any level outside 1 to 9 or any type outside 0 to 2.
-        int temp = 0;
+        int info = 0;
         switch (levelInfo)
         {
             case 1:
@@ -87,15 +87,15 @@ public partial class SingleMgr : MonoBehaviour
                 {
                     case 0:
                         // Integer Random.Range excludes the upper bound, so this yields 0 to 14.
-                        temp = UnityEngine.Random.Range(0, 15);
+                        info = UnityEngine.Random.Range(0, 15);
                         break;
                     case 1:
                         // Type 1 spans far wider than types 0 and 2 at every level, e.g. 70 to 299
                         // here against 8000 to 19999 at level 9.
-                        temp = UnityEngine.Random.Range(70, 300);
+                        info = UnityEngine.Random.Range(70, 300);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(0, 30);
+                        info = UnityEngine.Random.Range(0, 30);
                         break;
                 }
                 break;
@@ -103,13 +103,13 @@ public partial class SingleMgr : MonoBehaviour
                 switch (type)
                 {
                     case 0:
-                        temp = UnityEngine.Random.Range(7, 30);
+                        info = UnityEngine.Random.Range(7, 30);
                         break;
                     case 1:
-                        temp = UnityEngine.Random.Range(500, 1500);
+                        info = UnityEngine.Random.Range(500, 1500);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(25, 40);
+                        info = UnityEngine.Random.Range(25, 40);
                         break;
                 }
                 break;
@@ -117,13 +117,13 @@ public partial class SingleMgr : MonoBehaviour
                 switch (type)
                 {
                     case 0:
-                        temp = UnityEngine.Random.Range(15, 40);
+                        info = UnityEngine.Random.Range(15, 40);
                         break;
                     case 1:
-                        temp = UnityEngine.Random.Range(700, 2200);
+                        info = UnityEngine.Random.Range(700, 2200);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(40, 50);
+                        info = UnityEngine.Random.Range(40, 50);
                         break;
                 }
                 break;
@@ -131,13 +131,13 @@ public partial class SingleMgr : MonoBehaviour
                 switch (type)
                 {
                     case 0:
-                        temp = UnityEngine.Random.Range(20, 60);
+                        info = UnityEngine.Random.Range(20, 60);
                         break;
                     case 1:
-                        temp = UnityEngine.Random.Range(1200, 3700);
+                        info = UnityEngine.Random.Range(1200, 3700);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(45, 60);
+                        info = UnityEngine.Random.Range(45, 60);
                         break;
                 }
                 break;
@@ -145,13 +145,13 @@ public partial class SingleMgr : MonoBehaviour
                 switch (type)
                 {
                     case 0:
-                        temp = UnityEngine.Random.Range(25, 80);
+                        info = UnityEngine.Random.Range(25, 80);
                         break;
                     case 1:
-                        temp = UnityEngine.Random.Range(1500, 4000);
+                        info = UnityEngine.Random.Range(1500, 4000);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(50, 65);
+                        info = UnityEngine.Random.Range(50, 65);
                         break;
                 }
                 break;
@@ -159,13 +159,13 @@ public partial class SingleMgr : MonoBehaviour
                 switch (type)
                 {
                     case 0:
-                        temp = UnityEngine.Random.Range(40, 100);
+                        info = UnityEngine.Random.Range(40, 100);
                         break;
                     case 1:
-                        temp = UnityEngine.Random.Range(2000, 5700);
+                        info = UnityEngine.Random.Range(2000, 5700);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(55, 70);
+                        info = UnityEngine.Random.Range(55, 70);
                         break;
                 }
                 break;
@@ -173,13 +173,13 @@ public partial class SingleMgr : MonoBehaviour
                 switch (type)
                 {
                     case 0:
-                        temp = UnityEngine.Random.Range(50, 120);
+                        info = UnityEngine.Random.Range(50, 120);
                         break;
                     case 1:
-                        temp = UnityEngine.Random.Range(4000, 6700);
+                        info = UnityEngine.Random.Range(4000, 6700);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(60, 75);
+                        info = UnityEngine.Random.Range(60, 75);
                         break;
                 }
                 break;
@@ -187,13 +187,13 @@ public partial class SingleMgr : MonoBehaviour
                 switch (type)
                 {
                     case 0:
-                        temp = UnityEngine.Random.Range(60, 140);
+                        info = UnityEngine.Random.Range(60, 140);
                         break;
                     case 1:
-                        temp = UnityEngine.Random.Range(6000, 8000);
+                        info = UnityEngine.Random.Range(6000, 8000);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(65, 80);
+                        info = UnityEngine.Random.Range(65, 80);
                         break;
                 }
                 break;
@@ -201,20 +201,20 @@ public partial class SingleMgr : MonoBehaviour
                 switch (type)
                 {
                     case 0:
-                        temp = UnityEngine.Random.Range(80, 200);
+                        info = UnityEngine.Random.Range(80, 200);
                         break;
                     case 1:
                         // Top level widens sharply: 8000 to 19999, against a span of 2000 at level
                         // 8.
-                        temp = UnityEngine.Random.Range(8000, 20000);
+                        info = UnityEngine.Random.Range(8000, 20000);
                         break;
                     case 2:
-                        temp = UnityEngine.Random.Range(70, 90);
+                        info = UnityEngine.Random.Range(70, 90);
                         break;
                 }
                 break;
         }
-        return temp;
+        return info;
     }
 
     private enum FoodOneCookMgr
