@@ -394,8 +394,7 @@ public partial class SingleMgr : MonoBehaviour
                 }
                 else
                 {
-                    float ran = Random.Range(-1.0f, 1);
-                    One_angleMove = ran;
+                    One_angleMove = Random.Range(-1.0f, 1);
                 }
 
                 if (ChopsticksTwo.transform.position.x > pot.position.x ||
@@ -629,8 +628,7 @@ public partial class SingleMgr : MonoBehaviour
         {
             if (m_foodItem[i].childCount != 0)
             {
-                GameObject prefabsoOne = m_foodItem[i].GetChild(0).gameObject;
-                Destroy(prefabsoOne);
+                Destroy(m_foodItem[i].GetChild(0).gameObject);
             }
         }
     }

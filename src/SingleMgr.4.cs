@@ -305,8 +305,7 @@ public partial class SingleMgr : MonoBehaviour
                                 if (!isGetMoveFood)
                                 {
                                     targetGrid_List.Clear();
-                                    int ranCount = Random.Range(0, currentFood_Num.Count);
-                                    moveFood_Num = currentFood_Num[ranCount];
+                                    moveFood_Num = currentFood_Num[Random.Range(0, currentFood_Num.Count)];
                                     try
                                     {
                                         // The dish is matched by grid position, not by reference,

@@ -77,8 +77,7 @@ public partial class SingleMgr : MonoBehaviour {
                         m_MissItem[i].gameObject.SetActive(true);
                     }
                 }
-                GameObject temp = hit.collider.gameObject.transform.GetChild(0).gameObject;
-                Destroy(temp);
+                Destroy(hit.collider.gameObject.transform.GetChild(0).gameObject);
                 chopsticks.transform.GetComponent<Image>().SetNativeSize();
                 chopsticks.transform.GetComponent<Image>().enabled = true;
                 now_One = true;
@@ -251,8 +250,7 @@ public partial class SingleMgr : MonoBehaviour {
                         m_MissItem[i].gameObject.SetActive(true);
                     }
                 }
-                GameObject temp_cur_One = hit.collider.gameObject.transform.GetChild(0).gameObject;
-                Destroy(temp_cur_One);
+                Destroy(hit.collider.gameObject.transform.GetChild(0).gameObject);
                 chopsticks.transform.GetComponent<Image>().SetNativeSize();
                 chopsticks.transform.GetComponent<Image>().enabled = true;
                 now_Two = true;
