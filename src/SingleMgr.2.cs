@@ -317,9 +317,9 @@ public partial class SingleMgr : MonoBehaviour
                     // key, so a dish slot must have left currentFood before it is served again.
                     currentFood.Add(foodOne[i], GlobalData.Instance.m_Food_Dic[menuFood[0]]);
                     currentFood_Num.Add(foodOne_Num[i]);
-                    // Layer 8 is the layer the grab raycasts are expected to hit. Before this the
-                    // dish stayed on layer 0 while cooking.
-                    foodOne[i].gameObject.layer = 8;
+                    // The Food layer (m_UISpecialMask) is the one the grab raycasts hit. Before this
+                    // the dish stayed on layer 0 while cooking.
+                    foodOne[i].gameObject.layer = m_UISpecialMask;
                     Transform food = foodOne[i].Find("Food(Clone)");
                     food.Find("Panel").gameObject.SetActive(false);
                     // A floating bubble effect is parented under each dish. The effect prefab
@@ -522,7 +522,7 @@ public partial class SingleMgr : MonoBehaviour
                     }
                     currentFood.Add(foodTwo[i], GlobalData.Instance.m_Food_Dic[menuFood[1]]);
                     currentFood_Num.Add(foodTwo_Num[i]);
-                    foodTwo[i].gameObject.layer = 8;
+                    foodTwo[i].gameObject.layer = m_UISpecialMask;
                     Transform food = foodTwo[i].Find("Food(Clone)");
                     food.Find("Panel").gameObject.SetActive(false);
                     if (title_Dic[0].ID == 101)
@@ -666,7 +666,7 @@ public partial class SingleMgr : MonoBehaviour
                 // parse as an integer key of m_Food_Dic, or int.Parse throws.
                 currentFood.Add(foodSp, GlobalData.Instance.m_Food_Dic[int.Parse(foodSp.gameObject.name)]);
                 currentFood_Num.Add(foodSp_Num);
-                foodSp.gameObject.layer = 8;
+                foodSp.gameObject.layer = m_UISpecialMask;
                 Transform food = foodSp.Find("Food(Clone)");
                 food.Find("Panel").gameObject.SetActive(false);
                 if (title_Dic[0].ID==101)
@@ -1926,10 +1926,10 @@ public partial class SingleMgr : MonoBehaviour
                 AI_Push = false;
                 // These put both pairs of chopstick halves back at their open offsets of ±50 after
                 // the duel animation moved them.
-                chopOne_One.localPosition = new Vector3(-50, 5, 0);
-                chopOne_Two.localPosition = new Vector3(50, 5, 0);
-                chopTwo_One.localPosition = new Vector3(-50, 5, 0);
-                chopTwo_Two.localPosition = new Vector3(50, 5, 0);
+                chopOne_One.localPosition = chopOne_One_targetVec;
+                chopOne_Two.localPosition = chopOne_Two_targetVec;
+                chopTwo_One.localPosition = chopTwo_One_targetVec;
+                chopTwo_Two.localPosition = chopTwo_Two_targetVec;
                 todoOther = false;
                 isPush_One = true;
                 isWPressed = false;

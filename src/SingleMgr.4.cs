@@ -391,7 +391,7 @@ public partial class SingleMgr : MonoBehaviour
                             moveFoodCloImage.GetComponent<Image>().preserveAspect = true;
                             moveFoodCloImage.GetComponent<Image>().SetNativeSize();
                             moveFood_Trans.GetChild(0).gameObject.SetActive(false);
-                            // Layer 0 takes the grid off layer 8, which it is given back once it
+                            // Layer 0 takes the grid off the Food layer, which it is given back once it
                             // is repopulated.
                             moveFood_Trans.gameObject.layer = 0;
                             isSetParent = true;
@@ -477,7 +477,7 @@ public partial class SingleMgr : MonoBehaviour
                                 moveFood_Trans = m_foodItem[targetGrid_Num];
                                 m_MissItem[targetGrid_Num].gameObject.SetActive(false);
                                 moveFood_Trans.GetChild(0).gameObject.SetActive(true);//激活移动后菜的精灵
-                                moveFood_Trans.gameObject.layer = 8;
+                                moveFood_Trans.gameObject.layer = m_UISpecialMask;
                                 moveFood_Trans.gameObject.SetActive(true);//激活移动后菜的gameObject
                                 currentFood.Add(moveFood_Trans, moveFood_Food);
                                 Destroy(moveFoodClo.gameObject);
