@@ -274,7 +274,7 @@ public partial class SingleMgr : MonoBehaviour
                     foodOneCookTimer = 0;
                 }
                 // When 2.5 seconds or less of cooking remain, this clears isPlayOneHot once per
-                // batch. The shown code only resets the flag here.
+                // batch. Nothing else reads the flag.
                 if (foodOneCookTime - foodOneCookTimer >= 0 && foodOneCookTime - foodOneCookTimer < 2.5f && isPlayOneHot)
                 {
                     isPlayOneHot = false;
@@ -918,7 +918,7 @@ public partial class SingleMgr : MonoBehaviour
             if (myDegreeBar.value>rivalDegreeBar.value)
             {
                 // isresults makes sure gold, points and the streak are granted once per match.
-                // Every result path clears it, and the shown code never sets it again.
+                // Every result path clears it, and InitAI sets it again for the next match.
                 if (isresults)
                 {
                     // Inarow is the win streak. It goes up on every win path. The loss paths leave
@@ -1356,7 +1356,7 @@ public partial class SingleMgr : MonoBehaviour
             }
         }
         // Thrown food is destroyed and the throw state reset only on a missed roll. On a hit,
-        // throwFoodOne stays and isThrowFood_One stays set. Skill is expected to handle it.
+        // throwFoodOne stays and isThrowFood_One stays set. Skill destroys it and clears the flag.
         if (!todoOther)
         {
             if (SpMissValue_One >= 100 - GlobalData.Instance.m_AI_Dic[level_Dic[currentLevel_ID].rival_ID].missSp)
@@ -1675,7 +1675,7 @@ public partial class SingleMgr : MonoBehaviour
                 }
             }
         }
-        // isEmpty is set elsewhere, likely in ChopEmpty. After emptyPauseTime seconds,
+        // isEmpty is set by ChopEmpty. After emptyPauseTime seconds,
         // ResetChopEmpty ends the pause.
         if (isEmpty)
         {
@@ -2182,7 +2182,7 @@ public partial class SingleMgr : MonoBehaviour
             }
         }
         // A stick left at the pot centre moves back to its start point once resetOneTimer passes
-        // 1. The shown code only sets that timer to zero, so it is expected to count up elsewhere.
+        // 1. FixedUpdate counts that timer up while resetOne is reset.
         if(ChopsticksOne.transform.localPosition == Vector3.zero && !EatChopOne && !EatSpOne)
         {
             resetOne = ResetOne.reset;
