@@ -404,17 +404,17 @@ public partial class SingleMgr : MonoBehaviour
                             // Moves 10 units per second in local space.
                             moveFoodClo.localPosition = Vector3.MoveTowards(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition, Time.deltaTime * 10.0f);
                             float value = Vector3.Distance(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition);
-                            // An exact 80 is a straight neighbour; anything farther is a diagonal.
+                            // An exact width_Items (80) is a straight neighbour; anything farther is a diagonal.
                             // The clone spins only in the last 30% of a straight move, or the last
                             // 20% of a diagonal one.
-                            if (distanceCloToFood == 80)
+                            if (distanceCloToFood == width_Items)
                             {
                                 if (value <= distanceCloToFood * 0.3f && value != 0)
                                 {
                                     moveFoodClo.Rotate(Vector3.forward * Time.deltaTime * 50);
                                 }
                             }
-                            else if (distanceCloToFood > 80)
+                            else if (distanceCloToFood > width_Items)
                             {
                                 if (value <= distanceCloToFood * 0.2f && value != 0)
                                 {

@@ -538,7 +538,7 @@ public partial class SingleMgr : MonoBehaviour
                 //检测trans是否在锅的所有直径中，删profabs
                 GameObject prefabs = new GameObject();
                 prefabs.AddComponent<BoxCollider>();
-                prefabs.GetComponent<BoxCollider>().size = new Vector3(80,80,0);
+                prefabs.GetComponent<BoxCollider>().size = new Vector3(width_Items,width_Items,0);
                 prefabs.transform.SetParent(pot);
                 // Every cell is shifted by (-11, 11) from the pot centre, and the distance test
                 // below measures from that same shifted point so the trimmed shape stays centred
