@@ -274,7 +274,7 @@ public partial class SingleMgr : MonoBehaviour
                     foodOneCookTimer = 0;
                 }
                 // When 2.5 seconds or less of cooking remain, this clears isPlayOneHot once per
-                // batch. The shown code only resets the flag here.
+                // batch. Nothing else reads the flag.
                 if (foodOneCookTime - foodOneCookTimer >= 0 && foodOneCookTime - foodOneCookTimer < 2.5f && isPlayOneHot)
                 {
                     isPlayOneHot = false;
@@ -317,9 +317,9 @@ public partial class SingleMgr : MonoBehaviour
                     // key, so a dish slot must have left currentFood before it is served again.
                     currentFood.Add(foodOne[i], GlobalData.Instance.m_Food_Dic[menuFood[0]]);
                     currentFood_Num.Add(foodOne_Num[i]);
-                    // Layer 8 is the layer the grab raycasts are expected to hit. Before this the
-                    // dish stayed on layer 0 while cooking.
-                    foodOne[i].gameObject.layer = 8;
+                    // The Food layer (m_UISpecialMask) is the one the grab raycasts hit. Before this
+                    // the dish stayed on layer 0 while cooking.
+                    foodOne[i].gameObject.layer = m_UISpecialMask;
                     Transform food = foodOne[i].Find("Food(Clone)");
                     food.Find("Panel").gameObject.SetActive(false);
                     // A floating bubble effect is parented under each dish. The effect prefab
@@ -522,7 +522,7 @@ public partial class SingleMgr : MonoBehaviour
                     }
                     currentFood.Add(foodTwo[i], GlobalData.Instance.m_Food_Dic[menuFood[1]]);
                     currentFood_Num.Add(foodTwo_Num[i]);
-                    foodTwo[i].gameObject.layer = 8;
+                    foodTwo[i].gameObject.layer = m_UISpecialMask;
                     Transform food = foodTwo[i].Find("Food(Clone)");
                     food.Find("Panel").gameObject.SetActive(false);
                     if (title_Dic[0].ID == 101)
@@ -666,7 +666,7 @@ public partial class SingleMgr : MonoBehaviour
                 // parse as an integer key of m_Food_Dic, or int.Parse throws.
                 currentFood.Add(foodSp, GlobalData.Instance.m_Food_Dic[int.Parse(foodSp.gameObject.name)]);
                 currentFood_Num.Add(foodSp_Num);
-                foodSp.gameObject.layer = 8;
+                foodSp.gameObject.layer = m_UISpecialMask;
                 Transform food = foodSp.Find("Food(Clone)");
                 food.Find("Panel").gameObject.SetActive(false);
                 if (title_Dic[0].ID==101)
@@ -918,7 +918,7 @@ public partial class SingleMgr : MonoBehaviour
             if (myDegreeBar.value>rivalDegreeBar.value)
             {
                 // isresults makes sure gold, points and the streak are granted once per match.
-                // Every result path clears it, and the shown code never sets it again.
+                // Every result path clears it, and InitAI sets it again for the next match.
                 if (isresults)
                 {
                     // Inarow is the win streak. It goes up on every win path. The loss paths leave
@@ -1356,7 +1356,7 @@ public partial class SingleMgr : MonoBehaviour
             }
         }
         // Thrown food is destroyed and the throw state reset only on a missed roll. On a hit,
-        // throwFoodOne stays and isThrowFood_One stays set. Skill is expected to handle it.
+        // throwFoodOne stays and isThrowFood_One stays set. Skill destroys it and clears the flag.
         if (!todoOther)
         {
             if (SpMissValue_One >= 100 - GlobalData.Instance.m_AI_Dic[level_Dic[currentLevel_ID].rival_ID].missSp)
@@ -1675,7 +1675,7 @@ public partial class SingleMgr : MonoBehaviour
                 }
             }
         }
-        // isEmpty is set elsewhere, likely in ChopEmpty. After emptyPauseTime seconds,
+        // isEmpty is set by ChopEmpty. After emptyPauseTime seconds,
         // ResetChopEmpty ends the pause.
         if (isEmpty)
         {
@@ -1926,10 +1926,10 @@ public partial class SingleMgr : MonoBehaviour
                 AI_Push = false;
                 // These put both pairs of chopstick halves back at their open offsets of ±50 after
                 // the duel animation moved them.
-                chopOne_One.localPosition = new Vector3(-50, 5, 0);
-                chopOne_Two.localPosition = new Vector3(50, 5, 0);
-                chopTwo_One.localPosition = new Vector3(-50, 5, 0);
-                chopTwo_Two.localPosition = new Vector3(50, 5, 0);
+                chopOne_One.localPosition = chopOne_One_targetVec;
+                chopOne_Two.localPosition = chopOne_Two_targetVec;
+                chopTwo_One.localPosition = chopTwo_One_targetVec;
+                chopTwo_Two.localPosition = chopTwo_Two_targetVec;
                 todoOther = false;
                 isPush_One = true;
                 isWPressed = false;
@@ -2182,7 +2182,7 @@ public partial class SingleMgr : MonoBehaviour
             }
         }
         // A stick left at the pot centre moves back to its start point once resetOneTimer passes
-        // 1. The shown code only sets that timer to zero, so it is expected to count up elsewhere.
+        // 1. FixedUpdate counts that timer up while resetOne is reset.
         if(ChopsticksOne.transform.localPosition == Vector3.zero && !EatChopOne && !EatSpOne)
         {
             resetOne = ResetOne.reset;

@@ -305,8 +305,7 @@ public partial class SingleMgr : MonoBehaviour
                                 if (!isGetMoveFood)
                                 {
                                     targetGrid_List.Clear();
-                                    int ranCount = Random.Range(0, currentFood_Num.Count);
-                                    moveFood_Num = currentFood_Num[ranCount];
+                                    moveFood_Num = currentFood_Num[Random.Range(0, currentFood_Num.Count)];
                                     try
                                     {
                                         // The dish is matched by grid position, not by reference,
@@ -392,7 +391,7 @@ public partial class SingleMgr : MonoBehaviour
                             moveFoodCloImage.GetComponent<Image>().preserveAspect = true;
                             moveFoodCloImage.GetComponent<Image>().SetNativeSize();
                             moveFood_Trans.GetChild(0).gameObject.SetActive(false);
-                            // Layer 0 takes the grid off layer 8, which it is given back once it
+                            // Layer 0 takes the grid off the Food layer, which it is given back once it
                             // is repopulated.
                             moveFood_Trans.gameObject.layer = 0;
                             isSetParent = true;
@@ -405,17 +404,17 @@ public partial class SingleMgr : MonoBehaviour
                             // Moves 10 units per second in local space.
                             moveFoodClo.localPosition = Vector3.MoveTowards(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition, Time.deltaTime * 10.0f);
                             float value = Vector3.Distance(moveFoodClo.localPosition, m_foodItem[targetGrid_Num].localPosition);
-                            // An exact 80 is a straight neighbour; anything farther is a diagonal.
+                            // An exact width_Items (80) is a straight neighbour; anything farther is a diagonal.
                             // The clone spins only in the last 30% of a straight move, or the last
                             // 20% of a diagonal one.
-                            if (distanceCloToFood == 80)
+                            if (distanceCloToFood == width_Items)
                             {
                                 if (value <= distanceCloToFood * 0.3f && value != 0)
                                 {
                                     moveFoodClo.Rotate(Vector3.forward * Time.deltaTime * 50);
                                 }
                             }
-                            else if (distanceCloToFood > 80)
+                            else if (distanceCloToFood > width_Items)
                             {
                                 if (value <= distanceCloToFood * 0.2f && value != 0)
                                 {
@@ -478,7 +477,7 @@ public partial class SingleMgr : MonoBehaviour
                                 moveFood_Trans = m_foodItem[targetGrid_Num];
                                 m_MissItem[targetGrid_Num].gameObject.SetActive(false);
                                 moveFood_Trans.GetChild(0).gameObject.SetActive(true);//激活移动后菜的精灵
-                                moveFood_Trans.gameObject.layer = 8;
+                                moveFood_Trans.gameObject.layer = m_UISpecialMask;
                                 moveFood_Trans.gameObject.SetActive(true);//激活移动后菜的gameObject
                                 currentFood.Add(moveFood_Trans, moveFood_Food);
                                 Destroy(moveFoodClo.gameObject);
