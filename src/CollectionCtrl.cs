@@ -702,7 +702,7 @@ public class CollectionCtrl : MonoBehaviour{
                     "{2}：饱食度额外+{3}\n" +
                     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
                     "高");
                 }
@@ -722,7 +722,7 @@ public class CollectionCtrl : MonoBehaviour{
                     "{2}：饱食度额外+{3}\n" +
                     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
                     "低");
                 }
@@ -742,7 +742,7 @@ public class CollectionCtrl : MonoBehaviour{
                     "{2}：饱食度额外+{3}\n" +
                     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-                GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+                GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
                     "中");
                 }
@@ -1172,7 +1172,7 @@ public class CollectionCtrl : MonoBehaviour{
                     "{2}：饱食度额外+{3}\n" +
                     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
                     "高");
                         }
@@ -1181,7 +1181,7 @@ public class CollectionCtrl : MonoBehaviour{
                     "{2}：饱食度额外+{3}\n" +
                     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
                     "低");
                         }
@@ -1190,7 +1190,7 @@ public class CollectionCtrl : MonoBehaviour{
                     "{2}：饱食度额外+{3}\n" +
                     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+                    GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
                     GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
                     "中");
                         }
@@ -1694,7 +1694,7 @@ public class CollectionCtrl : MonoBehaviour{
     "{2}：饱食度额外+{3}\n" +
     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
             GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-            GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+            GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
             GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
             "高");
         }
@@ -1703,7 +1703,7 @@ public class CollectionCtrl : MonoBehaviour{
     "{2}：饱食度额外+{3}\n" +
     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
             GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-            GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+            GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
             GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
             "低");
         }
@@ -1712,7 +1712,7 @@ public class CollectionCtrl : MonoBehaviour{
     "{2}：饱食度额外+{3}\n" +
     "黑暗食材躲避率：{4}", GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kingof.name,
             GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].kindCreate,
-            GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taset.name,
+            GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].taste.name,
             GlobalData.Instance.m_AI_Dic[int.Parse(currentPress.name)].tasteCreate,
             "中");
         }

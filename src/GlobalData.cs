@@ -835,7 +835,7 @@ public class GlobalData
 				// LoadFightSpr, LoadTaste and LoadKingof must run before this, since these
 				// indexers throw when an ID is missing.
 				node.fightSpr = m_FightSpr_Dic[node.ID];
-				node.taset = m_Taste_Dic[int.Parse(strTempArr[i][4])];
+				node.taste = m_Taste_Dic[int.Parse(strTempArr[i][4])];
 				node.tasteCreate = int.Parse(strTempArr[i][5]);
 				node.kingof = m_king_of_Food_Dic[int.Parse(strTempArr[i][6])];
 				node.kindCreate = int.Parse(strTempArr[i][7]);

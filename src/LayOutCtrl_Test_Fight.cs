@@ -368,7 +368,7 @@ public partial class LayOutCtrl
 					// them.
 					if(index !=10023&&index!=10024&&index!=10025&&index!=10026)
 					{
-						if (GlobalData.Instance.m_AI_Dic[redId].taset == title_Dic[0].taste)//如果1号对于该食物喜好品味
+						if (GlobalData.Instance.m_AI_Dic[redId].taste == title_Dic[0].taste)//如果1号对于该食物喜好品味
 						{
 							if (GlobalData.Instance.m_AI_Dic[redId].kingof == GlobalData.Instance.m_Food_Dic[now_food_One].ko_food)//种类
 							{
@@ -474,7 +474,7 @@ public partial class LayOutCtrl
 
 					if (index != 10023 && index != 10024 && index != 10025 && index != 10026)
 					{
-						if (GlobalData.Instance.m_AI_Dic[blueId].taset == title_Dic[0].taste)//如果2号对于该食物喜好品味
+						if (GlobalData.Instance.m_AI_Dic[blueId].taste == title_Dic[0].taste)//如果2号对于该食物喜好品味
 						{
 							if (GlobalData.Instance.m_AI_Dic[blueId].kingof == GlobalData.Instance.m_Food_Dic[now_food_Two].ko_food)//种类
 							{

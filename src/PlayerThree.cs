@@ -9,7 +9,7 @@ public class PlayerThree
     public string name_EN;
     public float Feed_degree;
     public FightSpr fightSpr;
-    public Taste taset;
+    public Taste taste;
     public int tasteCreate;
     public King_of_Food kingof;
     public int kindCreate;

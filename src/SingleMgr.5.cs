@@ -123,7 +123,7 @@ public partial class SingleMgr : MonoBehaviour {
                 if (foodId != 10023 && foodId != 10024 && foodId != 10025 && foodId != 10026)
                 {
                     //如果不是噩梦机
-                    if (GlobalData.Instance.m_AI_Dic[GlobalData.Instance.curUsingAvatar].taset == title_Dic[0].taste)
+                    if (GlobalData.Instance.m_AI_Dic[GlobalData.Instance.curUsingAvatar].taste == title_Dic[0].taste)
                     {
                         //如果吃了对手口味的菜，同时吃的是自己喜欢的菜,获得额外增益加等级
                         if (GlobalData.Instance.m_AI_Dic[GlobalData.Instance.curUsingAvatar].kingof == GlobalData.Instance.m_Food_Dic[now_food_One].ko_food)
@@ -291,7 +291,7 @@ public partial class SingleMgr : MonoBehaviour {
                 if (foodId != 10023 && foodId != 10024 && foodId != 10025 && foodId != 10026)
                 {
                     //如果不是噩梦机
-                    if (fight_Dic[ChopsticksTwo].taset == title_Dic[0].taste)
+                    if (fight_Dic[ChopsticksTwo].taste == title_Dic[0].taste)
                     {
                         //如果吃了对手口味的菜，同时吃的是自己喜欢的菜,获得额外增益加等级
                         if (fight_Dic[ChopsticksTwo].kingof == GlobalData.Instance.m_Food_Dic[now_food_Two].ko_food)
