@@ -476,8 +476,8 @@ public class GlobalData
 			// current table would index an ID that no longer exists and throw.
 			for (int i = 0; i < AIinfo.Length; i++)
 			{
-				int tempvalue = int.Parse(AIinfo.Substring(i, 1));
-				if (tempvalue == 0)
+				int digit = int.Parse(AIinfo.Substring(i, 1));
+				if (digit == 0)
 				{
 					m_AI_Dic[i + 5000].unlock = false;
 				}
@@ -489,8 +489,8 @@ public class GlobalData
 
 			for (int i = 0; i < avatarInfo.Length; i++)
 			{
-				int tempvalue = int.Parse(avatarInfo.Substring(i, 1));
-				if (tempvalue == 0)
+				int digit = int.Parse(avatarInfo.Substring(i, 1));
+				if (digit == 0)
 				{
 					m_AI_Dic[i + 5000].unlockCondition = false;
 				}
@@ -502,8 +502,8 @@ public class GlobalData
 			
 			for (int i = 0; i < Titleinfo.Length; i++)
 			{
-				int tempvalue = int.Parse(Titleinfo.Substring(i, 1));
-				if (tempvalue == 0)
+				int digit = int.Parse(Titleinfo.Substring(i, 1));
+				if (digit == 0)
 				{
 					m_Title_Dic[i + 100].unlock = false;
 				}
@@ -515,8 +515,8 @@ public class GlobalData
 			
 			for (int i = 0; i < Foodinfo.Length; i++)
 			{
-				int tempvalue = int.Parse(Foodinfo.Substring(i, 1));
-				if (tempvalue == 0)
+				int digit = int.Parse(Foodinfo.Substring(i, 1));
+				if (digit == 0)
 				{
 					m_Food_Dic[i + 10000].unlock = false;
 				}
@@ -528,8 +528,8 @@ public class GlobalData
 
 			for (int i = 0; i < chopinfo.Length; i++)
 			{
-				int tempvalue = int.Parse(chopinfo.Substring(i, 1));
-				if (tempvalue == 0)
+				int digit = int.Parse(chopinfo.Substring(i, 1));
+				if (digit == 0)
 				{
 					m_Chop_Dic[i + 1000].unlock = false;
 				}
@@ -543,8 +543,8 @@ public class GlobalData
 			// LoadplayerInfo twice without clearing them would double the saved results.
 			for (int i = 0; i < single_FirstFive_Result.Length; i++)
 			{
-				int tempvalue = int.Parse(single_FirstFive_Result.Substring(i, 1));
-				if (tempvalue == 0)
+				int digit = int.Parse(single_FirstFive_Result.Substring(i, 1));
+				if (digit == 0)
 				{
 					single_FirstFive.Add(0);
 				}
@@ -555,8 +555,8 @@ public class GlobalData
 			}
 			for (int i = 0; i < singleResult.Length; i++)
 			{
-				int tempvalue = int.Parse(singleResult.Substring(i, 1));
-				if (tempvalue == 0)
+				int digit = int.Parse(singleResult.Substring(i, 1));
+				if (digit == 0)
 				{
 					single_Result.Add(0);
 				}
@@ -660,10 +660,10 @@ public class GlobalData
 			m_FightSpr_Dic.Clear();
 			for (int i = 0; i < 12; i++)
 			{
-				int temp = i + 5000;
+				int id = i + 5000;
 				FightSpr node = new FightSpr();
-				node.icon = Resources.Load("Textures/Fight/" + temp, typeof(Sprite))as Sprite;
-				m_FightSpr_Dic[temp] = node;
+				node.icon = Resources.Load("Textures/Fight/" + id, typeof(Sprite))as Sprite;
+				m_FightSpr_Dic[id] = node;
 			}
 		}
 
@@ -672,11 +672,11 @@ public class GlobalData
 			m_ChopSpr_Dic.Clear();
 			for (int i = 0; i < 8; i++)
 			{
-				int temp = i + 1000;
+				int id = i + 1000;
 				ChopsticksSpr node = new ChopsticksSpr();
-				node.icon = Resources.Load("Textures/Chopsticks/" + temp + "icon", typeof(Sprite))as Sprite;
-				node.spr = Resources.Load("Textures/Chopsticks/" + temp + "spr", typeof(Sprite))as Sprite;
-				m_ChopSpr_Dic[temp] = node;
+				node.icon = Resources.Load("Textures/Chopsticks/" + id + "icon", typeof(Sprite))as Sprite;
+				node.spr = Resources.Load("Textures/Chopsticks/" + id + "spr", typeof(Sprite))as Sprite;
+				m_ChopSpr_Dic[id] = node;
 			}
 		}
 
@@ -726,12 +726,12 @@ public class GlobalData
 			m_Title_Spr_Dic.Clear();
 			for (int i = 0; i < 3; i++)
 			{
-				int temp = i + 100;
+				int id = i + 100;
 				TitleSpr node = new TitleSpr();
-				node.background = Resources.Load("Textures/Title/" + temp + "/background", typeof(Sprite))as Sprite;
-				node.pot = Resources.Load("Textures/Title/" + temp + "/pot", typeof(Sprite))as Sprite;
-				node.icon = Resources.Load("Textures/Title/" + temp + "/icon", typeof(Sprite))as Sprite;
-				m_Title_Spr_Dic[temp] = node;
+				node.background = Resources.Load("Textures/Title/" + id + "/background", typeof(Sprite))as Sprite;
+				node.pot = Resources.Load("Textures/Title/" + id + "/pot", typeof(Sprite))as Sprite;
+				node.icon = Resources.Load("Textures/Title/" + id + "/icon", typeof(Sprite))as Sprite;
+				m_Title_Spr_Dic[id] = node;
 			}
 		}
 
