@@ -51,9 +51,9 @@ public class PoolMgr : MonoBehaviour
         return SpawnByName("GoldPlus", owner);
     }
 
-    public void Despawn(Transform temp)
+    public void Despawn(Transform effect)
     {
-        m_Pool.Despawn(temp);
+        m_Pool.Despawn(effect);
     }
 
     public void DespawnAll()
@@ -64,9 +64,9 @@ public class PoolMgr : MonoBehaviour
     private Transform SpawnByName(string prefabName, string owner)
     {
         GameObject prefab = Resources.Load(m_PrefabPath + prefabName) as GameObject;
-        Transform temp = m_Pool.Spawn(prefab.transform);
-        temp.SetParent(transform.Find(owner), false);
-        temp.gameObject.SetActive(false);
-        return temp;
+        Transform effect = m_Pool.Spawn(prefab.transform);
+        effect.SetParent(transform.Find(owner), false);
+        effect.gameObject.SetActive(false);
+        return effect;
     }
 }
