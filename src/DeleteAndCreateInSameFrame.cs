@@ -24,14 +24,14 @@ public class DeleteAndCreateInSameFrame : MonoBehaviour
 		{
 			// Instantiate copies the prefab, and the copy is registered under the prefab's
 			// poolName.
-			SpawnPool pool = Instantiate(poolPrefab) as SpawnPool;
+			SpawnPool pool = Instantiate(poolPrefab);
 			yield return new WaitForSeconds(2);
 
 			// Destroys the pool by name and creates a new pool of the same name in the same frame,
 			// with no yield between the two lines.
 			PoolManager.Pools.Destroy(pool.poolName);
 
-			pool = Instantiate(poolPrefab) as SpawnPool;
+			pool = Instantiate(poolPrefab);
 
 			yield return new WaitForSeconds(2);
 			// DestroyAll removes every pool, not just the one created here.
