@@ -350,7 +350,7 @@ public partial class LayOutCtrl : MonoBehaviour
                 break;
             // This state runs for exactly one frame. It registers every piece of dish one in
             // currentFood, keyed by its transform, so each piece must not already be a key or Add
-            // throws. It then swaps the timer mask for the fd overlay and starts the spoil
+            // throws. It then swaps the timer mask for the steam overlay and starts the spoil
             // countdown.
             case FoodOneCookMgr.cooked:
                 missTip = true;
@@ -363,7 +363,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     foodOne[i].gameObject.layer = m_UISpecialMask;
                     Transform eFood = foodOne[i].Find("Food(Clone)");
                     eFood.Find("Panel").gameObject.SetActive(false); //计时遮罩关闭   
-                    // Title 101 uses the fuDong2 fd prefab and every other title uses fuDong.
+                    // Title 101 uses the fuDong2 steam prefab and every other title uses fuDong.
                     // The child names shui and shui1 must exist in both prefabs.
                     if (title_Dic[0].ID == 101) //保温组件
                     {
@@ -661,7 +661,7 @@ public partial class LayOutCtrl : MonoBehaviour
                     fd2.transform.Find("shui").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     fd2.transform.Find("shui1").GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
                     // Items 10023, 10024 and 10026 each turn on a named marker child inside the
-                    // fd overlay clone. The clone name depends on which prefab was instantiated
+                    // steam overlay clone. The clone name depends on which prefab was instantiated
                     // above.
                     if (foodSp.name == "10023")  //火焰试物
                     {
