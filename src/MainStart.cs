@@ -92,8 +92,8 @@ public class MainStart : MonoBehaviour
     private float waveDownOneWidthHalf;
     private float waveDownOneHeightHalf;
 
-    private float waveDownTwoWidthHalf;
     private float waveDownTwoHeightHalf;
+    private float waveDownTwoWidthHalf;
 
     private Vector3 downOneDefaultPos;
     private Vector3 downOne1DefaultPos;
@@ -251,15 +251,14 @@ public class MainStart : MonoBehaviour
 
         downOne1DefaultPos = new Vector3(waveDownOneWidthHalf * 2f + (waveDownOneWidthHalf - Screen.width * 0.5f), -(667f - waveDownOneHeightHalf), 0f);
 
-        // The width half and the height half are stored under each other's names here. The names
-        // below follow that swap, so the x values really use the width.
-        waveDownTwoHeightHalf = waveDownTwo.GetComponent<RectTransform>().rect.width * 0.5f;
-        waveDownTwoWidthHalf = waveDownTwo.GetComponent<RectTransform>().rect.height * 0.5f;
-        distanceTwoX = (waveDownTwoHeightHalf * 2f) - ((waveDownTwoHeightHalf - Screen.width * 0.5f));
+        // Set two is placed the same way from its own half width and half height.
+        waveDownTwoWidthHalf = waveDownTwo.GetComponent<RectTransform>().rect.width * 0.5f;
+        waveDownTwoHeightHalf = waveDownTwo.GetComponent<RectTransform>().rect.height * 0.5f;
+        distanceTwoX = (waveDownTwoWidthHalf * 2f) - ((waveDownTwoWidthHalf - Screen.width * 0.5f));
 
-        downTwoDefaultPos = new Vector3(waveDownTwoHeightHalf - Screen.width * 0.5f, -(667f - waveDownTwoWidthHalf), 0f);
+        downTwoDefaultPos = new Vector3(waveDownTwoWidthHalf - Screen.width * 0.5f, -(667f - waveDownTwoHeightHalf), 0f);
 
-        downTwo1DefaultPos = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f), -(667f - waveDownTwoWidthHalf), 0f);
+        downTwo1DefaultPos = new Vector3(waveDownTwoWidthHalf * 2f + (waveDownTwoWidthHalf - Screen.width * 0.5f), -(667f - waveDownTwoHeightHalf), 0f);
 
         // The up waves reuse set one's sizes and are mirrored to the top, with y flipped in sign.
         upOneDefaultPos = new Vector3(waveDownOneWidthHalf - Screen.width * 0.5f, 667f - waveDownOneHeightHalf, 0f);
@@ -267,9 +266,9 @@ public class MainStart : MonoBehaviour
         upOne1DefaultPos = new Vector3(waveDownOneWidthHalf * 2f + (waveDownOneWidthHalf - Screen.width * 0.5f), 667f - waveDownOneHeightHalf, 0f);
 
 
-        upTwoDefaultPos = new Vector3(waveDownTwoHeightHalf - Screen.width * 0.5f, 667f - waveDownTwoWidthHalf, 0f);
+        upTwoDefaultPos = new Vector3(waveDownTwoWidthHalf - Screen.width * 0.5f, 667f - waveDownTwoHeightHalf, 0f);
 
-        upTwo1DefaultPos = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f), 667f - waveDownTwoWidthHalf, 0f);
+        upTwo1DefaultPos = new Vector3(waveDownTwoWidthHalf * 2f + (waveDownTwoWidthHalf - Screen.width * 0.5f), 667f - waveDownTwoHeightHalf, 0f);
 
         waveDownOne.localPosition = downOneDefaultPos;
         waveDownOne1.localPosition = downOne1DefaultPos;
@@ -382,11 +381,11 @@ public class MainStart : MonoBehaviour
         // Set two wraps at its own distance, distanceTwoX, the one its reset adds back.
         if (waveDownTwo.localPosition.x <= -distanceTwoX)
         {
-            waveDownTwo.localPosition = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f) + (waveDownTwo.localPosition.x + distanceTwoX), -(667f - waveDownTwoWidthHalf), 0f);
+            waveDownTwo.localPosition = new Vector3(waveDownTwoWidthHalf * 2f + (waveDownTwoWidthHalf - Screen.width * 0.5f) + (waveDownTwo.localPosition.x + distanceTwoX), -(667f - waveDownTwoHeightHalf), 0f);
         }
         if (waveDownTwo1.localPosition.x <= -distanceTwoX)
         {
-            waveDownTwo1.localPosition = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f) + (waveDownTwo1.localPosition.x + distanceTwoX), -(667f - waveDownTwoWidthHalf), 0f);
+            waveDownTwo1.localPosition = new Vector3(waveDownTwoWidthHalf * 2f + (waveDownTwoWidthHalf - Screen.width * 0.5f) + (waveDownTwo1.localPosition.x + distanceTwoX), -(667f - waveDownTwoHeightHalf), 0f);
         }
 
         waveUpOne.Translate(Vector3.left * Time.deltaTime * speedOne);
@@ -404,11 +403,11 @@ public class MainStart : MonoBehaviour
         waveUpTwo1.Translate(Vector3.left * Time.deltaTime * speedTwo);
         if (waveUpTwo.localPosition.x <= -distanceTwoX)
         {
-            waveUpTwo.localPosition = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f) + (waveUpTwo.localPosition.x + distanceTwoX), 667f - waveDownTwoWidthHalf, 0f);
+            waveUpTwo.localPosition = new Vector3(waveDownTwoWidthHalf * 2f + (waveDownTwoWidthHalf - Screen.width * 0.5f) + (waveUpTwo.localPosition.x + distanceTwoX), 667f - waveDownTwoHeightHalf, 0f);
         }
         if (waveUpTwo1.localPosition.x <= -distanceTwoX)
         {
-            waveUpTwo1.localPosition = new Vector3(waveDownTwoHeightHalf * 2f + (waveDownTwoHeightHalf - Screen.width * 0.5f) + (waveUpTwo1.localPosition.x + distanceTwoX), 667f - waveDownTwoWidthHalf, 0f);
+            waveUpTwo1.localPosition = new Vector3(waveDownTwoWidthHalf * 2f + (waveDownTwoWidthHalf - Screen.width * 0.5f) + (waveUpTwo1.localPosition.x + distanceTwoX), 667f - waveDownTwoHeightHalf, 0f);
         }
 
         // Bubbles drift left. Once one is a set multiple of the screen width away from its last
