@@ -739,9 +739,9 @@ public class UICtrl : MonoBehaviour
         {
             if (x < eatNum.Count)
             {
-                Transform tmp = expScroll.content.GetChild(x);
-                tmp.gameObject.SetActive(true);
-                tmp.Find("BtnImage").GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Spr_Normal;
+                Transform foodItem = expScroll.content.GetChild(x);
+                foodItem.gameObject.SetActive(true);
+                foodItem.Find("BtnImage").GetComponent<Image>().sprite = GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Spr_Normal;
                 //食材等级判断图片和升级
                 if (GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level < 3)
                 {
@@ -753,7 +753,7 @@ public class UICtrl : MonoBehaviour
                         GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
                             eatNum.ElementAt(x).Key))
                     {
-                        tmp.Find("PlusNum").GetComponent<Text>().text = "+" + eatNum.ElementAt(x).Value;
+                        foodItem.Find("PlusNum").GetComponent<Text>().text = "+" + eatNum.ElementAt(x).Value;
 
                         // The count is saved before the level, which is also saved. The level-up
                         // exp below is then read at the new level.
@@ -767,38 +767,38 @@ public class UICtrl : MonoBehaviour
 
                         GlobalData.Instance.SaveFoodLevel();
 
-                        tmp.Find("ExpNum").GetComponent<Text>().text = string.Format("{0}/{1}",
+                        foodItem.Find("ExpNum").GetComponent<Text>().text = string.Format("{0}/{1}",
                               GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count,
                                GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
                                 eatNum.ElementAt(x).Key));
 
-                        tmp.Find("Slider").GetComponent<Slider>().value = ((float)GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count /
+                        foodItem.Find("Slider").GetComponent<Slider>().value = ((float)GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count /
                             (float)GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
                                 eatNum.ElementAt(x).Key));
                     }
                     else
                     {
-                        tmp.Find("PlusNum").GetComponent<Text>().text = "+" + eatNum.ElementAt(x).Value;
+                        foodItem.Find("PlusNum").GetComponent<Text>().text = "+" + eatNum.ElementAt(x).Value;
 
-                        tmp.Find("ExpNum").GetComponent<Text>().text = string.Format("{0}/{1}",
+                        foodItem.Find("ExpNum").GetComponent<Text>().text = string.Format("{0}/{1}",
                                GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count,
                                GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
                                     eatNum.ElementAt(x).Key));
 
-                        tmp.Find("Slider").GetComponent<Slider>().value = ((float)GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count /
+                        foodItem.Find("Slider").GetComponent<Slider>().value = ((float)GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count /
                             (float)GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
                                 eatNum.ElementAt(x).Key));
                     }
                 }
                 else
                 {
-                    tmp.Find("PlusNum").GetComponent<Text>().text = "+" + eatNum.ElementAt(x).Value;
+                    foodItem.Find("PlusNum").GetComponent<Text>().text = "+" + eatNum.ElementAt(x).Value;
 
-                    tmp.Find("ExpNum").GetComponent<Text>().text = string.Format("{0}",
+                    foodItem.Find("ExpNum").GetComponent<Text>().text = string.Format("{0}",
                         GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count);
 
                     // Maxed food shows a full bar and only the raw count.
-                    tmp.Find("Slider").GetComponent<Slider>().value = 1;
+                    foodItem.Find("Slider").GetComponent<Slider>().value = 1;
                 }
             }
             else
@@ -889,12 +889,12 @@ public class UICtrl : MonoBehaviour
 
                     // Level 9, the cap, has no requirement: as in the cap branch below, the bar
                     // ends full and the text shows the raw exp.
-                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
+                    float expRatio = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
                       GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level) : 1;
 
                     // After a level-up the slider first fills to 1, then runs to the new fraction.
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Plus = 1;
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = lol;
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Plus = true;
 
                     // After a level-up below the cap the text shows 0 over the new requirement
@@ -910,10 +910,10 @@ public class UICtrl : MonoBehaviour
                     GlobalData.Instance.SaveAvatarExp();
                     avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level];
 
-                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
+                    float expRatio = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
                      GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level);
 
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = lol;
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Normal = true;
                     expText_Avatar.text = string.Format("{0}/{1}",
                         GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp,
@@ -1014,11 +1014,11 @@ public class UICtrl : MonoBehaviour
                     GlobalData.Instance.SaveAvatarExp();
                     avatarLevel.sprite = number_Spr[GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level];
 
-                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
+                    float expRatio = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
                       GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level);
 
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Minus = 0;
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = lol;
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Minus = true;
 
                     expText_Avatar.text = string.Format("{0}/{1}",
@@ -1032,10 +1032,10 @@ public class UICtrl : MonoBehaviour
                     GlobalData.Instance.SaveAvatarExp();
 
                     // At level 9, the cap, there is no requirement: a full bar and the raw exp.
-                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
+                    float expRatio = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
                       GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level) : 1;
 
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = lol;
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Normal = true;
                     expText_Avatar.text = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level < 9 ? string.Format("{0}/{1}",
                        GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp,
@@ -1065,11 +1065,11 @@ public class UICtrl : MonoBehaviour
                     GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp = count;
                     GlobalData.Instance.SaveAvatarExp();
 
-                    float lol = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
+                    float expRatio = GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp /
                       GetCurAvatarLevelupExp(GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Level);
 
 
-                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = lol;
+                    expText_Avatar.transform.parent.GetComponent<SliderCtrl>().targetValue_Normal = expRatio;
                     expText_Avatar.transform.parent.GetComponent<SliderCtrl>().isChangeExp_Normal = true;
                     expText_Avatar.text = string.Format("{0}/{1}",
                        GlobalData.Instance.m_AI_Dic[curAvatarId].avatar_Exp,
@@ -1316,10 +1316,10 @@ public class UICtrl : MonoBehaviour
         gameObject.SetActive(false);
 
         //重启2P界面
-        Transform single = transform.parent.Find("Game");
+        Transform game = transform.parent.Find("Game");
         // The off-then-on toggle restarts the two-player scene in the same way.
-        single.gameObject.SetActive(false);
-        single.gameObject.SetActive(true);
+        game.gameObject.SetActive(false);
+        game.gameObject.SetActive(true);
         //通过舍弃渲染替代脱离当前场面（重置每个数位图片坐标回default）
         ResetNumImage();
 
@@ -1483,9 +1483,9 @@ public class UICtrl : MonoBehaviour
         gameObject.SetActive(false);
 
         //重启2P界面
-        Transform single = transform.parent.Find("Game");
-        single.gameObject.SetActive(false);
-        single.gameObject.SetActive(true);
+        Transform game = transform.parent.Find("Game");
+        game.gameObject.SetActive(false);
+        game.gameObject.SetActive(true);
         //通过舍弃渲染替代脱离当前场面（重置每个数位图片坐标回default）
         ResetNumImage();
     }
@@ -1771,14 +1771,14 @@ public class UICtrl : MonoBehaviour
                 for (int i = 0; i < GlobalData.Instance.m_Rank_Dic.Count; i++)
                 {
                     print("Instantiate");
-                    Transform x = Instantiate(rankMember, pointRank_Scroll.content).transform;
-                    x.GetComponent<Text>().text = string.Format("{0}.{1}",
+                    Transform row = Instantiate(rankMember, pointRank_Scroll.content).transform;
+                    row.GetComponent<Text>().text = string.Format("{0}.{1}",
                         i + 1, GlobalData.Instance.m_Rank_Dic.ElementAt(i).Value.name_Point_CN);
-                    x.Find("PointText").GetComponent<Text>().text =
+                    row.Find("PointText").GetComponent<Text>().text =
                         GlobalData.Instance.m_Rank_Dic.ElementAt(i).Value.point.ToString();
-                    x.localScale = Vector3.one;
-                    x.localPosition = new Vector3(x.localPosition.x, x.localPosition.y, 0);
-                    pointList.Add(x);//对动态添加的项进行存储用于局后保存
+                    row.localScale = Vector3.one;
+                    row.localPosition = new Vector3(row.localPosition.x, row.localPosition.y, 0);
+                    pointList.Add(row);//对动态添加的项进行存储用于局后保存
                 }
             }
         }
@@ -1825,22 +1825,22 @@ public class UICtrl : MonoBehaviour
             {
                 for (int i = 0; i < GlobalData.Instance.m_Rank_Dic.Count; i++)
                 {
-                    Transform x = Instantiate(rankMember, pointRank_Scroll.content).transform;
+                    Transform row = Instantiate(rankMember, pointRank_Scroll.content).transform;
                     if (pointSort_Dic.ElementAt(i).Key == 0)
                     {
-                        x.GetComponent<Text>().text = string.Format("{0}.{1}",
+                        row.GetComponent<Text>().text = string.Format("{0}.{1}",
                         i + 1, GlobalData.Instance.playerName);
                     }
                     else
                     {
-                        x.GetComponent<Text>().text = string.Format("{0}.{1}",
+                        row.GetComponent<Text>().text = string.Format("{0}.{1}",
                         i + 1, GlobalData.Instance.m_Rank_Dic[pointSort_Dic.ElementAt(i).Key].name_Point_CN);
                     }
-                    x.Find("PointText").GetComponent<Text>().text =
+                    row.Find("PointText").GetComponent<Text>().text =
                         pointSort_Dic.ElementAt(i).Value.ToString();
-                    x.localScale = Vector3.one;
-                    x.localPosition = new Vector3(x.localPosition.x, x.localPosition.y, 0);
-                    pointList.Add(x);//对动态添加的项进行存储用于局后保存
+                    row.localScale = Vector3.one;
+                    row.localPosition = new Vector3(row.localPosition.x, row.localPosition.y, 0);
+                    pointList.Add(row);//对动态添加的项进行存储用于局后保存
                 }
             }
         }
@@ -1876,14 +1876,14 @@ public class UICtrl : MonoBehaviour
             {
                 for (int i = 0; i < GlobalData.Instance.m_Rank_Dic.Count; i++)
                 {
-                    Transform x = Instantiate(rankMember, winRank_Scroll.content).transform;
-                    x.GetComponent<Text>().text = string.Format("{0}.{1}",
+                    Transform row = Instantiate(rankMember, winRank_Scroll.content).transform;
+                    row.GetComponent<Text>().text = string.Format("{0}.{1}",
                       i + 1, GlobalData.Instance.m_Rank_Dic.ElementAt(i).Value.name_Win_CN);
-                    x.Find("PointText").GetComponent<Text>().text =
+                    row.Find("PointText").GetComponent<Text>().text =
                         GlobalData.Instance.m_Rank_Dic.ElementAt(i).Value.winCount.ToString();
-                    x.localScale = Vector3.one;
-                    x.localPosition = new Vector3(x.localPosition.x, x.localPosition.y, 0);
-                    winList.Add(x);//对动态添加的项进行存储用于局后保存
+                    row.localScale = Vector3.one;
+                    row.localPosition = new Vector3(row.localPosition.x, row.localPosition.y, 0);
+                    winList.Add(row);//对动态添加的项进行存储用于局后保存
                 }
             }
             #endregion---未上榜---
@@ -1932,22 +1932,22 @@ public class UICtrl : MonoBehaviour
             {
                 for (int i = 0; i < GlobalData.Instance.m_Rank_Dic.Count; i++)
                 {
-                    Transform x = Instantiate(rankMember, winRank_Scroll.content).transform;
+                    Transform row = Instantiate(rankMember, winRank_Scroll.content).transform;
                     if (winSort_Dic.ElementAt(i).Key == 0)
                     {
-                        x.GetComponent<Text>().text = string.Format("{0}.{1}",
+                        row.GetComponent<Text>().text = string.Format("{0}.{1}",
                      i + 1, GlobalData.Instance.playerName);
                     }
                     else
                     {
-                        x.GetComponent<Text>().text = string.Format("{0}.{1}",
+                        row.GetComponent<Text>().text = string.Format("{0}.{1}",
                      i + 1, GlobalData.Instance.m_Rank_Dic[winSort_Dic.ElementAt(i).Key].name_Win_CN);
                     }
-                    x.Find("PointText").GetComponent<Text>().text =
+                    row.Find("PointText").GetComponent<Text>().text =
                         winSort_Dic.ElementAt(i).Value.ToString();
-                    x.localScale = Vector3.one;
-                    x.localPosition = new Vector3(x.localPosition.x, x.localPosition.y, 0);
-                    winList.Add(x);//对动态添加的项进行存储用于局后保存
+                    row.localScale = Vector3.one;
+                    row.localPosition = new Vector3(row.localPosition.x, row.localPosition.y, 0);
+                    winList.Add(row);//对动态添加的项进行存储用于局后保存
                 }
             }
 
