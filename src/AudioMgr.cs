@@ -118,15 +118,15 @@ public class AudioMgr : MonoBehaviour
             for (int i = 0; i < m_DyUsingSourceMap.Count; i++)
             {
                 float fTime = m_DyUsingSourceMap.ElementAt(i).Value - fCorouTime;
-                AudioSource as1 = m_DyUsingSourceMap.ElementAt(i).Key;
+                AudioSource source = m_DyUsingSourceMap.ElementAt(i).Key;
                 if (fTime <= 0)
                 {
-                    m_DyReSourceList.Add(as1);
-                    m_DyUsingSourceMap.Remove(as1);
+                    m_DyReSourceList.Add(source);
+                    m_DyUsingSourceMap.Remove(source);
                 }
                 else
                 {
-                    m_DyUsingSourceMap[as1] = fTime;
+                    m_DyUsingSourceMap[source] = fTime;
                 }
             }
             yield return new WaitForSeconds(fCorouTime);

@@ -1254,13 +1254,13 @@ public class CollectionCtrl : MonoBehaviour{
     /// above the dialogs. Nothing here destroys it.
     /// </summary>
     private void UnlockWindow(string text, Sprite image) {
-        GameObject tempObj = Instantiate(unlockWindow, transform);
+        GameObject popup = Instantiate(unlockWindow, transform);
         
-        tempObj.transform.localPosition = Vector3.zero;
-        tempObj.transform.localScale = Vector3.one;
+        popup.transform.localPosition = Vector3.zero;
+        popup.transform.localScale = Vector3.one;
 
-        UnlockWin_Txt = tempObj.transform.Find("TitleText").GetComponent<Text>();
-        UnlockWin_Img = tempObj.transform.Find("IntroImage").GetComponent<Image>();
+        UnlockWin_Txt = popup.transform.Find("TitleText").GetComponent<Text>();
+        UnlockWin_Img = popup.transform.Find("IntroImage").GetComponent<Image>();
 
         UnlockWin_Txt.text = text;
         UnlockWin_Img.sprite = image;
@@ -1269,8 +1269,8 @@ public class CollectionCtrl : MonoBehaviour{
             UnlockWin_Img.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
         }
         UnlockWin_Img.preserveAspect = true;
-        tempObj.SetActive(true);
-        tempObj.transform.SetAsLastSibling();
+        popup.SetActive(true);
+        popup.transform.SetAsLastSibling();
     }
 
     public void PressUnlockCancel() {
@@ -1564,13 +1564,13 @@ public class CollectionCtrl : MonoBehaviour{
     /// is "高". For "cook", 5 or less is "快", exactly 6 is "中", and above 6 is "慢". For "cookbad",
     /// below 30 is "低", 30 to 39 is "中", and 40 or more is "高". Any other key returns null.
     /// </summary>
-    private string GetStatus(string key, int time) {
+    private string GetStatus(string key, int stat) {
         string result = null;
         if (key == "degree") {
-            if (time <= 5) {
+            if (stat <= 5) {
                 result = "低";
             }
-            else if (time > 8) {
+            else if (stat > 8) {
                 result = "高";
             }
             else {
@@ -1578,10 +1578,10 @@ public class CollectionCtrl : MonoBehaviour{
             }
         }
         else if (key == "cook") {
-            if (time <= 5) {
+            if (stat <= 5) {
                 result = "快";
             }
-            else if (time > 6) {
+            else if (stat > 6) {
                 result = "慢";
             }
             else {
@@ -1589,10 +1589,10 @@ public class CollectionCtrl : MonoBehaviour{
             }
         }
         else if (key == "cookbad") {
-            if (time < 30) {
+            if (stat < 30) {
                 result = "低";
             }
-            else if (time >= 40) {
+            else if (stat >= 40) {
                 result = "高";
             }
             else {
