@@ -40,12 +40,12 @@ public class Guide : MonoBehaviour
     private float tipTime = 1f;
 
     private Text m_Color;
-    private float m_ColorTimeWrite;
+    private float m_ColorTimeWhite;
     private float m_ColorTimeBlack;
     /// <summary>
     /// The prompt stays visible for 0.6 s and hidden for 0.4 s, which gives a 1 s blink cycle.
     /// </summary>
-    private float m_StartWrite = 0.6f;
+    private float m_StartWhite = 0.6f;
     private float m_StartBlack = 0.4f;
 
     private bool m_Changed = true;
@@ -69,7 +69,7 @@ public class Guide : MonoBehaviour
     private void Update()
     {
         // Blink toggle. While true it waits m_StartBlack and then makes the text visible;
-        // otherwise it waits m_StartWrite and then sets alpha to 0.
+        // otherwise it waits m_StartWhite and then sets alpha to 0.
         if (m_Changed)
         {
             m_ColorTimeBlack += Time.deltaTime;
@@ -84,13 +84,13 @@ public class Guide : MonoBehaviour
         }
         else
         {
-            m_ColorTimeWrite += Time.deltaTime;
+            m_ColorTimeWhite += Time.deltaTime;
 
-            if (m_ColorTimeWrite > m_StartWrite)
+            if (m_ColorTimeWhite > m_StartWhite)
             {
                 m_Color.color = new Color(0.2f, 0.2f, 0.2f, 0);
 
-                m_ColorTimeWrite = 0;
+                m_ColorTimeWhite = 0;
                 m_Changed = true;
             }
         }

@@ -11,9 +11,9 @@ public class LoadingMgr : MonoBehaviour
     private CanvasScaler canvasScaler;
     private float screenScale;
     private Image m_Color;
-    private float m_ColorTimeWrite = 0;
+    private float m_ColorTimeWhite = 0;
     private float m_ColorTimeBlack = 0;
-    private float m_StartWrite = 0.6f;
+    private float m_StartWhite = 0.6f;
     private float m_StartBlack = 0.4f;
     private bool m_Changed = true;
 
@@ -46,11 +46,11 @@ public class LoadingMgr : MonoBehaviour
         }
         else
         {
-            m_ColorTimeWrite += Time.deltaTime;
-            if (m_ColorTimeWrite > m_StartWrite)
+            m_ColorTimeWhite += Time.deltaTime;
+            if (m_ColorTimeWhite > m_StartWhite)
             {
                 m_Color.color = new Color(1, 1, 1, 0);
-                m_ColorTimeWrite = 0;
+                m_ColorTimeWhite = 0;
                 m_Changed = true;
             }
         }
