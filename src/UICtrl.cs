@@ -773,7 +773,7 @@ public class UICtrl : MonoBehaviour
                                 eatNum.ElementAt(x).Key));
 
                         foodItem.Find("Slider").GetComponent<Slider>().value = ((float)GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count /
-                            (float)GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
+                            GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
                                 eatNum.ElementAt(x).Key));
                     }
                     else
@@ -786,7 +786,7 @@ public class UICtrl : MonoBehaviour
                                     eatNum.ElementAt(x).Key));
 
                         foodItem.Find("Slider").GetComponent<Slider>().value = ((float)GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Count /
-                            (float)GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
+                            GetCurFoodLevelupExp(GlobalData.Instance.m_Food_Dic[eatNum.ElementAt(x).Key].food_Level,
                                 eatNum.ElementAt(x).Key));
                     }
                 }
