@@ -339,8 +339,7 @@ public class Guide : MonoBehaviour
 
                 UI.Find("InputName").gameObject.SetActive(true);
 
-                Transform Start = this.transform.parent;
-                Start.Find("Start").gameObject.SetActive(true);
+                this.transform.parent.Find("Start").gameObject.SetActive(true);
 
                 // Save comes before load, so the load reads back the state that was just written.
                 GlobalData.Instance.DetectionSave();

@@ -105,8 +105,7 @@ public class LoadingMgr : MonoBehaviour
         }
         else
         {
-            Transform can = transform.parent;
-            can.Find("Start").gameObject.SetActive(true);
+            transform.parent.Find("Start").gameObject.SetActive(true);
             gameObject.SetActive(false);
         }
     }
