@@ -92,8 +92,8 @@ public class MainStart : MonoBehaviour
     private float waveDownOneWidthHalf;
     private float waveDownOneHeightHalf;
 
-    private float waveDownTwoHeightHalf;
     private float waveDownTwoWidthHalf;
+    private float waveDownTwoHeightHalf;
 
     private Vector3 downOneDefaultPos;
     private Vector3 downOne1DefaultPos;
